@@ -1,0 +1,120 @@
+using UnityEngine;
+using System.Linq;
+
+
+public class Helper : MonoBehaviour
+{
+
+    public Object prefab;
+    public GameObject parentPrefab;
+    public AvtomaticSpawnSystem[] arraySpawns;
+    public GameObject target;
+    public I_GUI_Text[] arrayI_GUI_text;
+    /// <summary>
+    /// Added to each text's depth on every run of Metod2, so running it twice adds the amount
+    /// twice.
+    /// </summary>
+    public int countChangedDeapth = 10;
+    public Font font;
+    public I_GUI_ButtonTouch[] arrayI_GUI_Button;
+    public AvtomaticTranslate componentTranslate;
+    public I_GUI_ButtonTouch[] arr_button1;
+    public I_GUI_ButtonTouch[] arr_button2;
+    public float timeScale = 1f;
+
+    void Update()
+    {
+    }
+
+    [ContextMenu("Найти все тексты в обьекте")]
+    void Metod1()
+    {
+        arrayI_GUI_text = target.GetComponentsInChildren<I_GUI_Text>();
+    }
+
+    [ContextMenu("Изменить глубину слоя")]
+    void Metod2()
+    {
+        // Works on whatever Metod1 or MEtod8 last put in the array.
+        for (int i = 0; i < arrayI_GUI_text.Length; i++)
+        {
+            arrayI_GUI_text[i].depth += countChangedDeapth;
+        }
+
+    }
+
+    [ContextMenu("Изменить шрифт текстов")]
+    void Metod3()
+    {
+        for (int i = 0; i < arrayI_GUI_text.Length; i++)
+        {
+            arrayI_GUI_text[i].font = font;
+        }
+
+        // A second pass hands every retargeted text to DigMetods.SetDirtyPrefabs, after all fonts
+        // are already set.
+        for (int i = 0; i < arrayI_GUI_text.Length; i++)
+        {
+            DigMetods.SetDirtyPrefabs(arrayI_GUI_text[i]);
+        }
+    }
+
+
+
+
+
+    [ContextMenu("Find all buttons")]
+    void Metod5()
+    {
+        // FindObjectsOfType returns only active objects in the loaded scenes.
+        arrayI_GUI_Button = GameObject.FindObjectsOfType<I_GUI_ButtonTouch>();
+    }
+
+    [ContextMenu("Change lock texture to onGUI texture")]
+    void Metod6()
+    {
+        for (int i = 0; i < arrayI_GUI_Button.Length; i++)
+        {
+            // Every button found by Metod5 gets its off texture as its lock texture.
+            arrayI_GUI_Button[i].my_Style.lockTexture = arrayI_GUI_Button[i].my_Style.offTexture;
+        }
+    }
+
+
+    [ContextMenu("GetParentPrefab")]
+    void MEtod7()
+    {
+    }
+
+    [ContextMenu("Взять все тексты из переводчика")]
+    void MEtod8()
+    {
+        // Takes the texts registered with the translator instead of searching the hierarchy.
+        arrayI_GUI_text = componentTranslate.texts.values.ToArray();
+
+    }
+
+    [ContextMenu("copy style")]
+    void Metod9()
+    {
+        // Buttons are paired by index, so arr_button2 needs at least as many entries as
+        // arr_button1.
+        for (int i = 0; i < arr_button1.Length; i++)
+        {
+            arr_button1[i].my_Style.activeTexture = arr_button2[i].my_Style.activeTexture;
+            arr_button1[i].my_Style.normalTexture = arr_button2[i].my_Style.normalTexture;
+            arr_button1[i].my_Style.lockTexture = arr_button2[i].my_Style.lockTexture;
+            arr_button1[i].my_Style.offTexture = arr_button2[i].my_Style.offTexture;
+
+        }
+    }
+
+    [ContextMenu("find button miss sound")]
+    void Metod10()
+    {
+        arrayI_GUI_Button = GameObject.FindObjectsOfType<I_GUI_ButtonTouch>();
+
+        // Keeps only the buttons with no click sound, so they can be reviewed in the inspector.
+        arrayI_GUI_Button = arrayI_GUI_Button.Where((I_GUI_ButtonTouch a) => a.soundClik == null).ToArray();
+    }
+}

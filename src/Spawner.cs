@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; it adds no logic of its own.
+/// </summary>
+public class Spawner : MonoBehaviour {
+}

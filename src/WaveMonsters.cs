@@ -1,0 +1,70 @@
+using UnityEngine;
+
+using System.Collections.Generic;
+
+[System.Serializable]
+/// <summary>
+///  Level attack consist wave attack. If user defense success new attack start
+/// </summary>
+public class WaveMonsters {
+    public int countPowerAttack = 500;
+    public bool[] availableMonsters = new bool[9];
+
+    [System.NonSerialized]
+    public int[] waveMonster = new int[0];
+
+
+    public WaveMonsters ()
+    {
+
+    }
+
+
+    /// <summary>
+    /// Picks random monster indices until their summed power reaches countPowerAttack. If every
+    /// allowed monster has power 0 or above the monsters count, the loop never ends.
+    /// </summary>
+    public void Formation ()
+    {
+        if(!TestVoidAvailableMonster())
+        {
+            Debug.Log("need assign available monster");
+            return;
+        }
+        List<int> resultWave = new List<int>();
+        float pack = 0;
+
+        while(pack < countPowerAttack)
+        {
+            int num= Random.Range(0, StaticBaseInformation.i.monsters.Count);
+            // Indices past availableMonsters (9 entries) are skipped, so extra monsters in the
+            // base list never appear in a wave.
+            if(num < availableMonsters.Length && availableMonsters[num])
+            {
+                resultWave.Add(num);
+
+                // The last pick can overshoot: with target 500 and powers 120, the wave stops at
+                // 600.
+                pack += StaticBaseInformation.i.monsters[num].power;
+            }
+
+            
+        }
+
+        waveMonster = resultWave.ToArray();
+    }
+
+    /// <summary>
+    /// Returns true when at least one monster is allowed; an empty array gives false.
+    /// </summary>
+    bool TestVoidAvailableMonster ()
+    {
+        foreach(bool bol in availableMonsters)
+        {
+            if(bol)
+                return true;
+        }
+
+        return false;
+    }
+}

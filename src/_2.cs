@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+
+public class _2 : MonoBehaviour {
+
+	public I_GUI_Button b;
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		// Logs once for each frame in which the button reports a click.
+		if(b.isClickButton())
+		{
+			Debug.Log("2");
+		}
+	}
+}
