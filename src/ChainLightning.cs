@@ -60,6 +60,11 @@ public class ChainLightning : MonoBehaviour
 		}
 	}
 
+    void DestroyThis()
+    {
+        Destroy(gameObject);
+    }
+
     public void SetTarget(GameObject Ltarget)
     {
         target = Ltarget;

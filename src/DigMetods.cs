@@ -63,7 +63,7 @@ public static class DigMetods
     }
 
     // Высчитывает цифровое значение от процентного соотношения
-    public static float PercentToNumber(float percent, float fullValue)
+    public static float PercentToNumber(this float percent, float fullValue)
     {
         // Example: 25 percent of 80 is 80 * 25 / 100 = 20.
         float targetValue = fullValue * percent / 100;

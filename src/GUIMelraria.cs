@@ -145,7 +145,7 @@ public class GUIMelraria : MonoBehaviour {
                 get {
                         // The toolbar index is cast to EnumSocial, so the toolbar order must match
                         // the enum order.
-                        return ((SocialPublisher.EnumSocial)( toolbar.nowActiveElement ) ).ToString();
+                        return ((EnumSocial)( toolbar.nowActiveElement ) ).ToString();
                 }
         }
 

@@ -56,6 +56,17 @@ public class MainMenu : MonoBehaviour {
     I_GUI_Animation.PlayAnimateInChildren(gameObject, true);
   }
 
+  public void Hide(){
+    StartCoroutine(ProgrammHide());
+  }
+
+  // Hides the menu without opening the options window; PlayAnimateShow brings it back.
+  IEnumerator ProgrammHide(){
+    I_GUI_Animation.PlayAnimateInChildren(gameObject, false);
+    yield return StartCoroutine(I_GUI_Animation.WaintEndGroupAnimation(gameObject));
+    I_GUI.SetEnableInChildren(gameObject, false);
+  }
+
   IEnumerator PlayAnimateHide(){
     I_GUI_Animation.PlayAnimateInChildren(gameObject, false);
     yield return StartCoroutine(I_GUI_Animation.WaintEndGroupAnimation(gameObject));

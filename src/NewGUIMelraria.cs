@@ -37,7 +37,7 @@ public class NewGUIMelraria : MonoBehaviour
 		{
 			// The toolbar element index is cast straight to SocialPublisher.EnumSocial, so the
 			// toolbar's element order must match the enum's order.
-			return ((SocialPublisher.EnumSocial)toolbar.nowActiveElement).ToString();
+			return ((EnumSocial)toolbar.nowActiveElement).ToString();
 		}
 	}
 	

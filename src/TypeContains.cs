@@ -1,0 +1,9 @@
+/// <summary>
+/// What a text field keeps. all filters nothing and is the default.
+/// </summary>
+public enum TypeContains
+{
+    all,
+    onlyString,
+    onyNumber
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Kind of ground a tower is built on. No value is read anywhere yet.
+/// </summary>
+public enum TypeGroundeForBuild
+{
+}
