@@ -35,7 +35,7 @@ namespace UnityEngine
         /// <summary>Resets the engine and loads scene 0 through the builder.</summary>
         public static void Start(Action<int> builder, int levelCount, string prefsFile)
         {
-            foreach (GameObject go in scene.ToArray()) go.destroyed = true;
+            foreach (GameObject go in scene.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             scene.Clear(); routines.Clear(); invocations.Clear(); pendingDestroys.Clear(); toStart.Clear();
             log.Clear(); errors.Clear();
             sceneBuilder = builder;

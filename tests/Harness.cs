@@ -1,0 +1,44 @@
+// Drives the host's scenes as a user does: start, wait, click what the screen shows, read the log.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Harness
+{
+    /// <summary>Starts the game from the intro; PlayerPrefs in memory, or in the given file.</summary>
+    public static void Start(string prefsFile = null)
+    {
+        Player.output = delegate { };
+        Scenes.Start(prefsFile);
+    }
+
+    public static void Wait(float seconds) { Commands.Wait(seconds); }
+
+    public static string Screen()
+    {
+        var text = new StringWriter();
+        Commands.Screen(text);
+        return text.ToString();
+    }
+
+    /// <summary>The last frame's draw whose texture or text is that name.</summary>
+    public static GUIFrame.Item Find(string name)
+    {
+        return GUIFrame.LastFrame.LastOrDefault(i => i.texture == name || i.text == name);
+    }
+
+    public static void Click(string name)
+    {
+        GUIFrame.Item item = Find(name);
+        Assert.True(item != null, name + " is not on the screen:\n" + Screen());
+        Commands.Click(item.rect.center.x, item.rect.center.y);
+    }
+
+    public static bool Logged(string line) { return Player.log.Any(l => l.Contains(line)); }
+
+    public static void NoErrors() { Assert.True(Player.errors.Count == 0, string.Join("\n", Player.errors)); }
+}
