@@ -127,7 +127,7 @@ public class I_GUI_Button : I_GUI
 	
 	private void DetectClickDown()
 	{
-		if(GetTochDown() && isPressed || Input.GetMouseButtonDown(0) && IsContainsCursor) isWasFirstPressed = true;
+		if(GetTochDown() || Input.GetMouseButtonDown(0)) isWasFirstPressed = GetTochDown() && isPressed || Input.GetMouseButtonDown(0) && IsContainsCursor;
 	}	
 	
 	private bool DetectClickAsButton()

@@ -16,6 +16,13 @@ public static class Harness
         Scenes.Start(prefsFile);
     }
 
+    /// <summary>An empty scene, for the GUI pieces that a test puts together itself.</summary>
+    public static void Empty()
+    {
+        Player.output = delegate { };
+        Player.Start(delegate { }, 1, null);
+    }
+
     public static void Wait(float seconds) { Commands.Wait(seconds); }
 
     public static string Screen()

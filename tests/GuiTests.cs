@@ -1,0 +1,67 @@
+using UnityEngine;
+using Xunit;
+
+public class GuiTests
+{
+    static T Element<T>(Rect rect, TypePivot pivot) where T : I_GUI
+    {
+        T gui = new GameObject(typeof(T).Name).AddComponent<T>();
+        gui.rect = rect;
+        gui.typePivot = pivot;
+        return gui;
+    }
+
+    [Fact]
+    public void PivotPlacesTheElementInPercentOfTheShorterSide()
+    {
+        Harness.Empty();
+        I_GUI centre = Element<I_GUI>(new Rect(10, 0, 20, 10), TypePivot.middleCenter);
+        I_GUI corner = Element<I_GUI>(new Rect(0, 0, 20, 10), TypePivot.bottomRight);
+        Harness.Wait(0.1f);
+        // 1280x720: the base is 720x720, so 20% x 10% is 144 x 72 pixels.
+        Assert.Equal(new Rect(640 - 72 + 72, 360 - 36, 144, 72), centre.resultRectPixel);
+        Assert.Equal(new Rect(1280 - 144, 720 - 72, 144, 72), corner.resultRectPixel);
+    }
+
+    [Fact]
+    public void ButtonClicksOnlyOnAReleaseAfterAPressInside()
+    {
+        Harness.Empty();
+        I_GUI_Button button = Element<I_GUI_Button>(new Rect(0, 0, 20, 10), TypePivot.topLeft);
+        int clicks = 0;
+        button.E_Click += () => clicks++;
+        Harness.Wait(0.1f);
+        Commands.Click(50, 30);
+        Assert.Equal(1, clicks);
+        Commands.Drag(600, 600, 50, 30);
+        Assert.Equal(1, clicks);
+        Commands.Click(600, 600);
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
+    public void AnimationFadesInAndTheGroupWaitEnds()
+    {
+        Harness.Empty();
+        I_GUI gui = Element<I_GUI>(new Rect(0, 0, 20, 10), TypePivot.topLeft);
+        I_GUI_Animation animation = gui.gameObject.AddComponent<I_GUI_Animation>();
+        animation.useAnimationColor = true;
+        animation.timeAnimation = 0.5f;
+        animation.PlayAnimateShow();
+        bool ended = false;
+        gui.StartCoroutine(Wait(gui.gameObject, () => ended = true));
+        Harness.Wait(0.2f);
+        Assert.True(animation.isPlaying);
+        Assert.InRange(gui.color.a, 0.05f, 0.95f);
+        Harness.Wait(0.5f);
+        Assert.False(animation.isPlaying);
+        Assert.Equal(1f, gui.color.a);
+        Assert.True(ended);
+    }
+
+    static System.Collections.IEnumerator Wait(GameObject group, System.Action done)
+    {
+        yield return group.WaintEndGroupAnimation();
+        done();
+    }
+}
