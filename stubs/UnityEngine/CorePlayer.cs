@@ -37,6 +37,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in scene.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             scene.Clear(); routines.Clear(); invocations.Clear(); pendingDestroys.Clear(); toStart.Clear();
+            pendingLevel = -1; pendingOperation = null;
             log.Clear(); errors.Clear();
             sceneBuilder = builder;
             Application.levelCount = levelCount;
@@ -231,7 +232,7 @@ namespace UnityEngine
                 return;
             }
             foreach (GameObject go in scene.ToArray())
-                if (go.transform.parent == null && !go.transform.root.gameObject.keepOnLoad && !go.destroyed) DestroyNow(go);
+                if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
             Print("LoadLevel " + level + (level < sceneNames.Length ? " " + sceneNames[level] : ""));
             Application.loadedLevel = level;
             int first = scene.Count;
