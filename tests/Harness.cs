@@ -12,6 +12,8 @@ public static class Harness
     /// <summary>Starts the game from the intro; PlayerPrefs in memory, or in the given file.</summary>
     public static void Start(string prefsFile = null)
     {
+        // A new process starts with no music player kept from before; the tests share one process.
+        MusicPlayer.gameContainsPrefab = false;
         Player.output = delegate { };
         Scenes.Start(prefsFile);
     }

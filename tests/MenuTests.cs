@@ -5,10 +5,8 @@ using Xunit;
 
 public class MenuTests
 {
-    // A new process starts with no music player kept from before; the tests share one process.
     static void StartMenu(string prefsFile = null)
     {
-        MusicPlayer.gameContainsPrefab = false;
         Harness.Start(prefsFile);
         Harness.Wait(1);
     }

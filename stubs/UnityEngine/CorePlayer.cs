@@ -198,12 +198,9 @@ namespace UnityEngine
             foreach (var d in pendingDestroys.ToArray())
                 if (Time.time >= d.Value) { pendingDestroys.Remove(d); DestroyNow(d.Key); }
             Input.EndFrame();
-            if (pendingOperation != null && pendingOperation.loadProgress < 0.9f) pendingOperation.loadProgress += 0.3f;
+            if (pendingOperation != null) pendingOperation.loadProgress = Mathf.Min(0.9f, pendingOperation.loadProgress + 0.3f);
             if (pendingOperation != null && pendingOperation.loadProgress >= 0.9f && pendingOperation.allowSceneActivation)
-            {
-                pendingOperation.loadProgress = 0.9f;
                 pendingLevel = pendingLevelAsync;
-            }
             if (pendingLevel >= 0)
             {
                 int level = pendingLevel;
