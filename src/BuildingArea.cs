@@ -118,6 +118,7 @@ public class BuildingArea : MonoBehaviour {
     void Awake() {
         // Every area overwrites the shared array with the same full set of areas.
         buildingsAreas = GameObject.FindObjectsOfType<BuildingArea>();
+        isShowContent = false;
     }
 
     public static void DisablePods() {
@@ -142,8 +143,8 @@ public class BuildingArea : MonoBehaviour {
         GetInformFromSBI();
         OpenLockManeger.i.ChangeLockedTower += GetInformFromSBI;
 
-        // This flag is static and never reset here, so only the first area to start subscribes
-        // these two handlers for the rest of the process.
+        // This flag is static and reset in Awake, so only the first area to start in a scene
+        // subscribes these two handlers.
         if(!isShowContent) {
             isShowContent = true;
             TestOnNewContent();
@@ -280,8 +281,8 @@ public class BuildingArea : MonoBehaviour {
         int numSell = 0;
         // The refund is coeffSell times a tier cost, truncated to int. For example, 150 * 0.33
         // gives 49.
-        if(indexUpGradeNow > 0 && isFullUGrade)
-            numSell = (int)(towers[indexNowTowerStay].upGradeTowers[indexUpGradeNow - 1].cost * coeffSell);
+        if(isFullUGrade)
+            numSell = (int)(towers[indexNowTowerStay].upGradeTowers[indexUpGradeNow].cost * coeffSell);
         else
             if(indexUpGradeNow > 0)
             numSell = (int)(towers[indexNowTowerStay].upGradeTowers[indexUpGradeNow - 1].cost * coeffSell);

@@ -86,6 +86,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public bool useGUILayout = true;
+        [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
 

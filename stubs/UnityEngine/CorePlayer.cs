@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static Action<int> sceneBuilder;
         static int pendingLevel = -1;
         static AsyncOperation pendingOperation;
@@ -89,17 +89,22 @@ namespace UnityEngine
             {
                 bool now = go.IsLive;
                 if (now == go.live) continue;
-                go.live = now;
-                foreach (Component c in go.components.ToArray())
-                {
-                    if (!c.IsAlive) continue;
-                    if (now) Wake(c);
-                    else
-                    {
-                        if (c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
-                        if (c is MonoBehaviour) StopRoutines((MonoBehaviour)c);
-                    }
-                }
+                if (!now) { Disable(go); continue; }
+                go.live = true;
+                foreach (Component c in go.components.ToArray()) if (c.IsAlive) Wake(c);
+            }
+        }
+
+        // OnDisable to the object's enabled behaviours, whose coroutines end.
+        static void Disable(GameObject go)
+        {
+            if (!go.live) return;
+            go.live = false;
+            foreach (Component c in go.components.ToArray())
+            {
+                if (!c.IsAlive || !c.awoken) continue;
+                if (c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
+                if (c is MonoBehaviour) StopRoutines((MonoBehaviour)c);
             }
         }
 
@@ -122,7 +127,7 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, bool withArg)
         {
-            string key = type.FullName + ":" + name + ":" + withArg;
+            var key = (type, name, withArg);
             MethodInfo m;
             if (methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
@@ -179,9 +184,10 @@ namespace UnityEngine
             {
                 if (!b.IsAlive || !b.enabled || !b.owner.IsLive) continue;
                 toStart.Remove(b);
+                b.started = true;
                 Send(b, "Start");
             }
-            foreach (MonoBehaviour b in Active()) if (b.IsAlive && b.enabled && !toStart.Contains(b)) Send(b, "Update");
+            foreach (MonoBehaviour b in Active()) if (b.IsAlive && b.enabled && b.started) Send(b, "Update");
             foreach (Routine r in routines.ToArray()) if (r.Ready(false)) r.Step();
             foreach (Invocation i in invocations.ToArray())
             {
@@ -190,7 +196,7 @@ namespace UnityEngine
                 if (i.repeatRate > 0f) i.time += i.repeatRate; else invocations.Remove(i);
                 Send(i.owner, i.methodName);
             }
-            foreach (MonoBehaviour b in Active()) if (b.IsAlive && b.enabled && !toStart.Contains(b)) Send(b, "LateUpdate");
+            foreach (MonoBehaviour b in Active()) if (b.IsAlive && b.enabled && b.started) Send(b, "LateUpdate");
             GUIFrame.Begin();
             foreach (MonoBehaviour b in Active()) if (b.IsAlive && b.enabled) Send(b, "OnGUI");
             GUIFrame.End();
@@ -228,8 +234,10 @@ namespace UnityEngine
                 Debug.LogError("Level " + level + " couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
-            foreach (GameObject go in scene.ToArray())
-                if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+            // The old scene is disabled whole before any of it is destroyed.
+            GameObject[] unloaded = scene.Where(go => !go.destroyed && go.transform.parent == null && !go.keepOnLoad).ToArray();
+            foreach (GameObject root in unloaded) foreach (GameObject go in root.Tree(true).ToArray()) Disable(go);
+            foreach (GameObject root in unloaded) DestroyNow(root);
             Print("LoadLevel " + level + (level < sceneNames.Length ? " " + sceneNames[level] : ""));
             Application.loadedLevel = level;
             int first = scene.Count;
@@ -271,7 +279,7 @@ namespace UnityEngine
         static void DestroyComponent(Component c)
         {
             if (c.destroyed) return;
-            if (c.owner.IsLive && c.awoken && c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
+            if (c.owner.live && c.awoken && c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
             if (c.awoken) Send(c, "OnDestroy");
             if (c is MonoBehaviour)
             {

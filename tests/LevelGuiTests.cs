@@ -1,0 +1,253 @@
+// The level's HUD and windows (host/SceneLevelGui.cs), driven from the start as a player does.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LevelGuiTests
+{
+    // Intro, main menu, Play, the map, level n chosen and confirmed.
+    static void ToLevel(int number, string prefsFile = null)
+    {
+        Harness.Start(prefsFile);
+        Harness.Wait(3);
+        Harness.Click("Play");
+        Harness.Wait(6);
+        Step(number.ToString());
+        Step("Play");
+        Harness.Wait(6);
+        Assert.Equal(number + 2, Application.loadedLevel);
+    }
+
+    static void Step(string name, float wait = 0.6f)
+    {
+        Harness.Click(name);
+        Harness.Wait(wait);
+    }
+
+    static void SkipTraining()
+    {
+        Step("TrainingSkip", 0.1f);
+        Step("TrainingOk");
+    }
+
+    // Starts the battle and kills every monster through the game's damage path until the share window opens.
+    static void WinBattle()
+    {
+        Step("ButtonStartWave");
+        for (int second = 0; second < 120 && Harness.Find("ShareCancel") == null; second++)
+        {
+            foreach (DamageReceiver monster in Object.FindObjectsOfType<DamageReceiver>()) monster.ApplyDamage(1e6f, TypeElement.physics);
+            Harness.Wait(1);
+        }
+        Harness.Wait(1);
+        Assert.True(AvtomaticSpawnSystem.coeffProgress >= 1 && AI_Enemy.listEnemyInScene.Count == 0);
+    }
+
+    [Fact]
+    public void VictoryAfterTheLastWaveSharesThenShowsTheResultAndOpensTheNextLevel()
+    {
+        string prefs = Path.GetTempFileName();
+        try
+        {
+            ToLevel(1, prefs);
+            SkipTraining();
+            WinBattle();
+            int energy = Money.i._availableResource;
+            Step("ShareCancel");
+            Assert.NotNull(Harness.Find("Victory"));
+            Assert.NotNull(Harness.Find("100%"));
+            Assert.NotEqual("0", GUIFinalWindow.i.textEnemyKilled.text);
+            Assert.Matches("^[0-9]+m [0-9]+s$", GUIFinalWindow.i.textTime.text);
+            Assert.Equal(energy / 10, Profile.donateMoney);
+            Assert.True(OpenLockManeger.i.levels[1].isLockLevel);
+            Step("VictoryContinue");
+            Harness.Wait(6);
+            Assert.Equal(4, Application.loadedLevel);
+            Harness.NoErrors();
+            PlayerPrefs.Save();
+
+            Harness.Start(prefs);
+            Assert.Equal(1, PlayerPrefs.GetInt("level 1 open"));
+            Assert.Equal(energy / 10, Profile.donateMoney);
+        }
+        finally { File.Delete(prefs); }
+    }
+
+    [Fact]
+    public void CompletingTheLevelInTheShopPostsForTheRewardAndExitsToTheMap()
+    {
+        ToLevel(1);
+        SkipTraining();
+        Profile.donateMoney = 200;
+        Step("ButtonShop");
+        Step("TabItems");
+        Step("CompleteLevel");
+        Step("ButtonBuy", 1.5f);
+        Step("SharePost");
+        Step("SharePost");
+        Assert.True(FB.IsLoggedIn);
+        Assert.NotNull(Harness.Find("Victory"));
+        Assert.Equal(200 - 150 + 5, Profile.donateMoney);
+        Assert.True(OpenLockManeger.i.nowLevel.isWasCompleted);
+        Step("VictoryExit");
+        Harness.Wait(6);
+        Assert.Equal(2, Application.loadedLevel);
+        Harness.NoErrors();
+    }
+
+    [Fact]
+    public void PauseButtonOrEscapeOpensGameOptions()
+    {
+        ToLevel(1);
+        SkipTraining();
+        Step("ButtonPause", 1.5f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Null(Harness.Find("ButtonPause"));
+        Step("SoundToggleOn");
+        Assert.False(AudioData.enableSound);
+        Step("ButtonContinue");
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotNull(Harness.Find("ButtonPause"));
+        Assert.Equal(0, PlayerPrefs.GetInt("enableSound", 1));
+
+        Commands.Key("escape");
+        Harness.Wait(1.5f);
+        Assert.NotNull(Harness.Find("ButtonRestart"));
+        Step("ButtonRestart");
+        Harness.Wait(6);
+        Assert.Equal(3, Application.loadedLevel);
+        Step("ButtonPause", 1.5f);
+        Step("ButtonExit");
+        Harness.Wait(6);
+        Assert.Equal(2, Application.loadedLevel);
+        Harness.NoErrors();
+    }
+
+    [Fact]
+    public void WikiShowsTheChosenItemsDescriptionAndTableAndClosesToTheGame()
+    {
+        ToLevel(1);
+        SkipTraining();
+        Step("ButtonWiki", 1.5f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.NotNull(Harness.Find(StaticBaseInformation.i.monsters[0].baseDescription));
+        Step("WikiTabTowers");
+        Step(StaticBaseInformation.i.towers[2].photo.name);
+        Assert.NotNull(Harness.Find(StaticBaseInformation.i.towers[2].description));
+        Assert.NotNull(Harness.Find(StaticBaseInformation.i.towers[2].cost.ToString()));
+        Step("WikiTabSpells");
+        Assert.NotNull(Harness.Find(StaticBaseInformation.i.spells[0].description));
+        Step("WikiClose", 1);
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotNull(Harness.Find("ButtonWiki"));
+        Assert.Null(Harness.Find("WikiClose"));
+        Harness.NoErrors();
+    }
+
+    [Fact]
+    public void NewContentIsAnnouncedOnceAndItsCardPausesTheGame()
+    {
+        ToLevel(1);
+        SkipTraining();
+        Assert.True(Profile.TestOpenContentTowers(0));
+        Step("NewContentNotice", 1);
+        Assert.Equal(0, Time.timeScale);
+        Assert.NotNull(Harness.Find(StaticBaseInformation.i.towers[0].description));
+        Step("NewContentClose", 1);
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotNull(Harness.Find("ButtonPause"));
+
+        Step("ButtonPause", 1.5f);
+        Step("ButtonRestart");
+        Harness.Wait(7);
+        Assert.True(Harness.Find("NewContentNotice") == null, Harness.Screen());
+        Harness.NoErrors();
+    }
+
+    [Fact]
+    public void TutorialsRunOnceForANewPlayer()
+    {
+        string prefs = Path.GetTempFileName();
+        try
+        {
+            ToLevel(1, prefs);
+            Assert.NotNull(Harness.Find("TrainingPanel0"));
+            Assert.False(GameMenu.i.buttonShop.onGUI);
+            Step("TrainingOk");
+            Step("TrainingGenerator");
+            Step("TrainingPlay");
+            Step("ButtonShop", 1.5f);
+            Assert.NotNull(Harness.Find("TrainingPanel4"));
+            Step("TrainingInShop");
+            Step("TabItems");
+            Assert.NotNull(Harness.Find("TrainingPanel6"));
+            PlayerPrefs.SetInt("level 1 open", 1);
+            PlayerPrefs.Save();
+
+            ToLevel(1, prefs);
+            Assert.Null(Harness.Find("TrainingPanel0"));
+            ToLevel(2, prefs);
+            Assert.NotNull(Harness.Find("LessonWikiPanel"));
+            Assert.False(GameMenu.i.buttonOnSpawnners.onGUI);
+            Step("ButtonWiki", 1.5f);
+            Step("WikiClose", 1);
+            Assert.Null(Harness.Find("LessonWikiPanel"));
+            Assert.True(GameMenu.i.buttonOnSpawnners.onGUI);
+            PlayerPrefs.Save();
+            ToLevel(2, prefs);
+            Assert.Null(Harness.Find("LessonWikiPanel"));
+            Harness.NoErrors();
+        }
+        finally { File.Delete(prefs); }
+    }
+
+    [Fact]
+    public void HudShowsEnergyDonateMoneyAndWaveProgressAndTheShopConvertsDonateMoney()
+    {
+        ToLevel(1);
+        SkipTraining();
+        Profile.donateMoney = 12;
+        Harness.Wait(0.1f);
+        Assert.NotNull(Harness.Find(Money.i._availableResource.ToString()));
+        Assert.NotNull(Harness.Find("12"));
+        Step("ButtonStartWave", 5);
+        Assert.True(GUIAttackInfo.i.WaveProgressBar.coefficientProgress > 0);
+
+        int energy = Money.i._availableResource;
+        Step("ButtonShop", 1.5f);
+        Step("TabItems");
+        Step("Convert");
+        Step("ConvertField", 0.1f);
+        Commands.Execute("type 5", TextWriter.Null);
+        Harness.Wait(0.2f);
+        Step("ButtonBuy");
+        Assert.Equal(7, Profile.donateMoney);
+        Assert.Equal(energy + 50, Money.i._availableResource);
+        Harness.NoErrors();
+    }
+
+    [Fact]
+    public void BaseAtZeroHpLosesAndARepeatedVictoryPaysNothing()
+    {
+        ToLevel(1);
+        SkipTraining();
+        DefenderObject.ApplyDamage(DefenderObject.HP);
+        Harness.Wait(1);
+        Assert.NotNull(Harness.Find("Defeat"));
+        Assert.Equal(0, Time.timeScale);
+        Step("DefeatRestart");
+        Harness.Wait(6);
+        Assert.Equal(3, Application.loadedLevel);
+
+        OpenLockManeger.SetCompleteLevel();
+        Profile.donateMoney = 150;
+        Money.i._availableResource = 500;
+        GUIFinalWindow.i.CallEventVictory();
+        Harness.Wait(1);
+        Step("ShareCancel");
+        Assert.NotNull(Harness.Find("Victory"));
+        Assert.Equal(150, Profile.donateMoney);
+        Assert.Equal(0, PlayerPrefs.GetInt("level progress"));
+        Harness.NoErrors();
+    }
+}
