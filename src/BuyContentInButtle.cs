@@ -64,13 +64,15 @@ public class BuyContentInButtle : MonoBehaviour
     }
 
     /// <summary>
-    /// The toolbar takes the tab on its next Update and the shop switches to it (index 0) on its
-    /// own Update, so the element is selected one frame after the tab shows.
+    /// The toolbar takes the tab on its first Update after the shop's GUI shows, and the shop
+    /// switches to it (index 0) on its own Update, so the element is selected one frame later.
     /// </summary>
     IEnumerator ProgrammOpenShop(int indexElement, string textConvert)
     {
         Shop2.i.Show();
         PauseManager.IsPaused = true;
+        while (!Shop2.i.toolBar.currentEnable)
+            yield return null;
         Shop2.i.toolBar.SetActiveElement(1);
         while (Shop2.i.toolBar.nowActiveElement != 1)
             yield return null;

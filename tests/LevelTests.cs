@@ -80,9 +80,11 @@ public class LevelTests
         Assert.Equal(ObjectAt("Pad 2"), ObjectAt("Archer(Clone)"));
 
         ClickObject("Pad 3");
-        Choose("Tower Lightning off", 1f);
+        Choose("Tower Lightning off", 2f);
         Assert.NotNull(Harness.Find("ShopClose"));
         Assert.True(PauseManager.IsPaused);
+        Assert.Equal(ElementShop.typeElement.unlockTower, Shop2.i.selectionElement.type);
+        Assert.Equal(Pad("Pad 3").towers[1].idTowerIn_SBI, Shop2.i.selectionElement.indexElementInSBI);
         Harness.NoErrors();
     }
 
