@@ -56,6 +56,7 @@ public class GameMenu : MonoBehaviour {
       PauseManager.IsPaused = true;
       yield return StartCoroutine(I_GUI_Animation.ProgrammPlayAnimateInChildren(gameObject,false));
       I_GUI.SetEnableInChildren(gameObject,false);
+      enabled = false;
       I_GUI.SetEnableInChildren(BaseContent.i.wikiGroup,true);
       BaseContent.i.enabled=true;
       yield return StartCoroutine(I_GUI_Animation.ProgrammPlayAnimateInChildren(BaseContent.i.wikiGroup,true));

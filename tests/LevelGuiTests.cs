@@ -141,6 +141,13 @@ public class LevelGuiTests
         Assert.Equal(1, Time.timeScale);
         Assert.NotNull(Harness.Find("ButtonWiki"));
         Assert.Null(Harness.Find("WikiClose"));
+
+        Step("ButtonWiki", 1.5f);
+        Commands.Key("escape");
+        Harness.Wait(1.5f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotNull(Harness.Find("ButtonWiki"));
+        Assert.Null(Harness.Find("ButtonContinue"));
         Harness.NoErrors();
     }
 
