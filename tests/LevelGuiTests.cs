@@ -67,7 +67,9 @@ public class LevelGuiTests
             PlayerPrefs.Save();
 
             Harness.Start(prefs);
-            Assert.Equal(1, PlayerPrefs.GetInt("level 1 open"));
+            Harness.Wait(3);
+            Step("Play", 6);
+            Assert.True(OpenLockManeger.i.levels[0].isWasCompleted && OpenLockManeger.i.levels[1].isLockLevel);
             Assert.Equal(energy / 10, Profile.donateMoney);
         }
         finally { File.Delete(prefs); }

@@ -85,6 +85,12 @@ public class LevelTests
         Assert.True(PauseManager.IsPaused);
         Assert.Equal(ElementShop.typeElement.unlockTower, Shop2.i.selectionElement.type);
         Assert.Equal(Pad("Pad 3").towers[1].idTowerIn_SBI, Shop2.i.selectionElement.indexElementInSBI);
+        Profile.donateMoney = 100;
+        Step("ButtonBuy", 1.5f);
+        Step("ShopClose", 1.5f);
+        ClickObject("Pad 3");
+        Choose("Tower Lightning");
+        Assert.NotNull(Harness.Find("Tower Lightning chosen"));
         Harness.NoErrors();
     }
 
