@@ -72,7 +72,7 @@ public static class Commands
     {
         foreach (GUIFrame.Item item in GUIFrame.LastFrame)
         {
-            if (item.color.a == 0f) continue;
+            if (item.color.a == 0f || item.rect.width == 0f || item.rect.height == 0f) continue;
             output.WriteLine(item.kind + " " + Show(item.rect.x) + " " + Show(item.rect.y) + " " + Show(item.rect.width) + "x" + Show(item.rect.height)
                 + (string.IsNullOrEmpty(item.texture) ? "" : " [" + item.texture + "]")
                 + (string.IsNullOrEmpty(item.text) ? "" : " \"" + item.text.Replace("\n", "\\n") + "\""));

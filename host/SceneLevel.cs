@@ -254,7 +254,6 @@ public static partial class Scenes
         frost2.timeDoStun = 1.5f;
         frost2.percentUseStun = 30f;
         levelBase.towers.AddRange(new[] { archer, archer2, lightning, lightning2, frost, frost2 });
-        foreach (TowerInformation tower in levelBase.towers) LevelSyncTower(tower);
 
         // Meteor: an area spell whose own skill hits what is in its radius at once.
         GameObject meteor = Go("Meteor");
@@ -301,7 +300,8 @@ public static partial class Scenes
         strikeData.timeDoStun = 2f;
         strikeData.percentUseStun = 100f;
         levelBase.spells.AddRange(new[] { meteorData, stormData, strikeData });
-        foreach (SpellInformation spell in levelBase.spells) LevelSyncSpell(spell);
+        // The editor's sync writes the records' values into their prefabs.
+        levelBase.UpdateAllComponents();
     }
 
     /// <summary>A blank object (corpse, effect) that removes itself after a while.</summary>
@@ -418,42 +418,6 @@ public static partial class Scenes
         return tower;
     }
 
-    /// <summary>The prefab's values as StaticBaseInformation's sync writes them in the editor.</summary>
-    static void LevelSyncTower(TowerInformation tower)
-    {
-        AI_Tower ai = tower.prefabTower.GetComponent<AI_Tower>();
-        ai.distanceAttack = tower.distanceAttack;
-        ai.speedAttack = tower.speedAttack;
-        ai.rotateTowerToTarget = tower.isRotation;
-        ai.speedRotation = tower.speedRotation;
-        ai.typeSearchTarget = tower.typeSearchTarget;
-        ai.DefineTypeAttack();
-        tower.typeAttackTower = ai.typeAttack;
-        if (ai.projectile != null && ai.projectile.GetComponent<I_Projectile>())
-        {
-            ai.projectile.GetComponent<I_Projectile>().speedMove = tower.speedMoveProjectile;
-            ai.projectile.GetComponent<I_Projectile>().isParabolicMovement = tower.isParabolicProjectile;
-        }
-        foreach (PropertySkill skill in ai.componentsImpacts)
-        {
-            skill.radius = tower.radiusImpactDo;
-            skill.typeElement = tower.element;
-            skill.damage = tower.damage / ai.componentsImpacts.Count;
-            skill.timeDoSlow = tower.timeDoSlow;
-            skill.slowPower = tower.slowPower;
-            skill.timeDoStun = tower.timeDoStun;
-            skill.percentUseStun = tower.percentUseStun;
-            skill.timeDoBaff = tower.timeDoBaff;
-            skill.powerBAff = tower.powerBAff;
-            skill.timeLowProtect = tower.timeLowProtect;
-            skill.powerLowProtect = tower.powerLowProtect;
-            skill.percentUseLowProtect = tower.percentUseLowProtect;
-            skill.timeBurning = tower.timeBurning;
-            skill.damageBurning = tower.damageBurning;
-            skill.percentUseBurning = tower.percentUseBurning;
-        }
-    }
-
     static SpellInformation LevelSpellData(string name, int cost, float damage, TypeScaleUsingSkill typeUse, TypeElement element, GameObject prefab, GameObject aim)
     {
         var spell = new SpellInformation();
@@ -469,34 +433,6 @@ public static partial class Scenes
         spell.prefabSpell = Player.Prefab(prefab);
         spell.temporaryPrefab = aim;
         return spell;
-    }
-
-    static void LevelSyncSpell(SpellInformation spell)
-    {
-        if (spell.is_not_standartSpell) return;
-        TimeDestructor destructor = spell.prefabSpell.GetComponent<TimeDestructor>();
-        if (destructor) destructor.timeDeley = spell.lifeTime;
-        foreach (PropertySkill skill in DigMetods.GetComponentsPropertySkill(spell.prefabSpell))
-        {
-            skill.damage = spell.damage;
-            skill.doOnStart = spell.DoInStart;
-            skill.speedAttack = spell.speedAttack;
-            skill.applyEveryTarget = spell.useImpactsForEveryTarget;
-            skill.radius = spell.radiusImpactDo;
-            skill.typeElement = spell.element;
-            skill.timeDoSlow = spell.timeDoSlow;
-            skill.slowPower = spell.slowPower;
-            skill.timeDoStun = spell.timeDoStun;
-            skill.percentUseStun = spell.percentUseStun;
-            skill.timeDoBaff = spell.timeDoBaff;
-            skill.powerBAff = spell.powerBAff;
-            skill.timeLowProtect = spell.timeLowProtect;
-            skill.powerLowProtect = spell.powerLowProtect;
-            skill.percentUseLowProtect = spell.percentUseLowProtect;
-            skill.timeBurning = spell.timeBurning;
-            skill.damageBurning = spell.damageBurning;
-            skill.percentUseBurning = spell.percentUseBurning;
-        }
     }
 
     /// <summary>The marker that follows the pointer while a spell is armed; area spells show their radius.</summary>
