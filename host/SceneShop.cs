@@ -73,6 +73,8 @@ public static partial class Scenes
         shop.textDonateMoney.avtoSizeRect = false;
         shop.photo = ShopFade(ShopHidden(Image("ShopPhoto", t, null, new Rect(100, 15, 40, 30))));
         shop.photo.texture = null;
+        // The big red button's photo plays as a looping animation (Shop2 switches it on).
+        shop.photo.typePlay = TypePlayGUIAnimation.loop;
         shop.textDescription = ShopFade(ShopHidden(Text("ShopDescription", t, null, new Rect(100, 55, 70, 14), string.Empty)));
         shop.textDescription.avtoSizeRect = false;
         shop.textDescription.isWordWrap = true;

@@ -98,6 +98,31 @@ public class LevelGuiTests
     }
 
     [Fact]
+    public void TheBigRedButtonGoesToBilling_PaidItOpensEverythingAndEveryLevel()
+    {
+        ToLevel(1);
+        SkipTraining();
+        Step("ButtonShop");
+        Step("TabItems");
+        Step("BigRedButton");
+        Step("ButtonBuy");
+        Assert.True(Harness.Logged("покупка не удалась"));
+        Assert.False(OpenLockManeger.TestLockTower(1));
+        Assert.Equal(0, Profile.donateMoney);
+
+        GoogleIAB.testPaid = true;
+        Step("ButtonBuy");
+        GoogleIAB.testPaid = false;
+        Harness.Wait(6);
+        Assert.True(OpenLockManeger.TestLockTower(1) && OpenLockManeger.TestLockSpell(2));
+        Assert.Equal(1000, Profile.donateMoney);
+        Harness.Wait(8);
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.True(OpenLockManeger.i.levels.TrueForAll(level => level.isLockLevel));
+        Harness.NoErrors();
+    }
+
+    [Fact]
     public void PauseButtonOrEscapeOpensGameOptions()
     {
         ToLevel(1);
