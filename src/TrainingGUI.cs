@@ -54,9 +54,8 @@ public class TrainingGUI : MonoBehaviour
             // The flag is written before the tutorial runs, so quitting halfway still counts as
             // shown.
             PlayerPrefs.SetInt(keySave, 1);
+            NewContentMessage.i.Pause();
         }
-
-        NewContentMessage.i.Pause();
     }
 
 	void Start()

@@ -195,6 +195,15 @@ public class LevelGuiTests
         Step("ButtonRestart");
         Harness.Wait(7);
         Assert.True(Harness.Find("NewContentNotice") == null, Harness.Screen());
+
+        // A returning player still hears of what opens later.
+        Profile.donateMoney = 100;
+        Step("ButtonShop");
+        Step("TabItems");
+        Step("ShopTower2");
+        Step("ButtonBuy");
+        Step("ShopClose", 1.5f);
+        Assert.NotNull(Harness.Find("NewContentNotice"));
         Harness.NoErrors();
     }
 
