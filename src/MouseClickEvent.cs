@@ -6,7 +6,7 @@ public class MouseClickEvent : MonoBehaviour
     Camera cam;
     public LayerMask targetMask;
     BuildingArea[] arrPOD;
-    int indexPodWasPressed;
+    int indexPodWasPressed = -1;
 
     public static MouseClickEvent i
     {
@@ -61,7 +61,7 @@ public class MouseClickEvent : MonoBehaviour
                 // a spot drops it.
                 if (indexPodWasPressed == FindIndexPod(hit.collider.GetComponent<BuildingArea>()))
                 {
-                    indexPodWasPressed = 0;
+                    indexPodWasPressed = -1;
                     // RequireReceiver makes Unity log an error when the collider has no
                     // OnMouseUpAsButton1 method.
                     hit.collider.SendMessage("OnMouseUpAsButton1", SendMessageOptions.RequireReceiver);

@@ -68,6 +68,10 @@ public class LevelTests
     {
         ToLevel1();
         int energy = Money.i._availableResource;
+        Vector2 pad = ObjectAt("Pad 1");
+        Commands.Drag(640, 600, pad.x, pad.y);
+        Harness.Wait(0.5f);
+        Assert.Null(Harness.Find("PadMenuBuild"));
         ClickObject("Pad 2");
         Choose("Tower Archer");
         Assert.NotNull(Harness.Find("Tower Archer chosen"));
