@@ -428,9 +428,9 @@ namespace UnityEngine
                 return list;
             }
             if (engine && !type.IsSerializable) return value;
-            if (type.IsValueType && type.Assembly == typeof(Object).Assembly) return value;
-            object clone = type.IsValueType ? value : Activator.CreateInstance(type, true);
             if (type.IsValueType) return value;
+            object clone = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
                     if (Serialized(f, false) && Serializable(f.FieldType)) f.SetValue(clone, CopyValue(f.GetValue(value), map, false, depth + 1));
