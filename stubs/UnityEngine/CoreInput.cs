@@ -21,11 +21,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     /// <summary>What the host's user does this frame: held buttons and keys, pointer, typed text, wheel.</summary>
@@ -80,9 +78,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static string inputString { get; private set; }
         public static Touch[] touches { get; private set; }
-        public static int touchCount { get { return touches.Length; } }
-        public static bool anyKey { get { return keysNow.Count > 0 || held.Any(b => b); } }
-        public static bool anyKeyDown { get { return keysNow.Except(keysBefore).Any() || Enumerable.Range(0, 3).Any(GetMouseButtonDown); } }
 
         internal static void Reset()
         {

@@ -25,7 +25,6 @@ namespace UnityEngine
         internal float loadProgress;
         internal bool done;
         public bool allowSceneActivation = true;
-        public int priority;
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : loadProgress; } }
     }
@@ -85,7 +84,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
         [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
@@ -113,25 +111,10 @@ namespace UnityEngine
             return e == null ? null : StartCoroutine(e, methodName);
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
         public void StopCoroutine(string methodName)
         {
             foreach (Routine r in Player.routines.ToArray())
                 if (r.owner == (object)this && r.methodName == methodName) { r.finished = true; Player.routines.Remove(r); }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Routine r in Player.routines.ToArray())
-                if (r.owner == (object)this && r.body == routine) { r.finished = true; Player.routines.Remove(r); }
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null || routine.routine == null) return;
-            routine.routine.finished = true;
-            Player.routines.Remove(routine.routine);
         }
 
         public void StopAllCoroutines() { Player.StopRoutines(this); }
@@ -149,8 +132,6 @@ namespace UnityEngine
         {
             Player.invocations.RemoveAll(i => i.owner == (object)this && i.methodName == methodName);
         }
-
-        public bool IsInvoking() { return Player.invocations.Exists(i => i.owner == (object)this); }
 
         public bool IsInvoking(string methodName)
         {

@@ -15,9 +15,7 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime = 0.02f;
         public static float timeScale { get { return scale; } set { scale = value; } }
 
         internal static void Reset()
@@ -41,13 +39,11 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static bool fullScreen;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 
@@ -58,11 +54,8 @@ namespace UnityEngine
         public static string loadedLevelName { get { return loadedLevel < Player.sceneNames.Length ? Player.sceneNames[loadedLevel] : "Level" + loadedLevel; } }
         public static int levelCount { get; internal set; }
         public static string dataPath = Path.Combine(Directory.GetCurrentDirectory(), "Data");
-        public static bool isEditor { get { return false; } }
 
         public static void LoadLevel(int index) { Player.RequestLoad(index); }
-
-        public static void LoadLevel(string name) { Player.RequestLoad(Array.IndexOf(Player.sceneNames, name)); }
 
         public static AsyncOperation LoadLevelAsync(int index) { return Player.RequestLoadAsync(index); }
 
@@ -72,8 +65,6 @@ namespace UnityEngine
         {
             File.WriteAllLines(filename, GUIFrame.LastFrame.Select(i => i.kind + " " + i.rect + " " + i.text + " " + i.texture));
         }
-
-        public static void Quit() { Player.Print("Quit"); }
     }
 
     /// <summary>Kept in the file Player.Start names (in memory when none), written on every change.</summary>
@@ -110,32 +101,19 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Player.Print(message == null ? "Null" : message.ToString()); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Log(message); }
-        public static void LogWarning(object message, Object context) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void LogError(object message, Object context) { Log(message); }
-        public static void LogException(Exception exception) { Player.Report(exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 }

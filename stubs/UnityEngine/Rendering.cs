@@ -195,10 +195,6 @@ namespace UnityEngine
         public float orthographicSize = 2f;
     }
 
-    public class Animation : Behaviour
-    {
-    }
-
     public class GUIElement : Behaviour
     {
     }
