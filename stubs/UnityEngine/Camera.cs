@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float depth;
         public int cullingMask = -1;
         // Viewport rect, normalised to the screen; pixelRect follows the screen size.
@@ -20,7 +19,7 @@ namespace UnityEngine
             get
             {
                 foreach (Camera c in FindObjectsOfType<Camera>())
-                    if (c.enabled && c.CompareTag("MainCamera")) return c;
+                    if (c.enabled && c.tag == "MainCamera") return c;
                 return null;
             }
         }

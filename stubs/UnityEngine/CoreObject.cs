@@ -25,8 +25,6 @@ namespace UnityEngine
 
         internal virtual bool IsAlive { get { return !destroyed; } }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other)
@@ -107,11 +105,9 @@ namespace UnityEngine
         public Transform transform { get { return owner == null ? null : owner.transform; } }
         public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string tag) { return owner.tag == tag; }
 
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
@@ -177,8 +173,6 @@ namespace UnityEngine
             get { return m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
         internal bool IsLive { get { return inScene && !destroyed && activeInHierarchy; } }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         internal void SetActiveSilently(bool value) { m_Active = value; }
 

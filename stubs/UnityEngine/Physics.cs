@@ -184,7 +184,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
 
         internal virtual bool Cast(Ray ray, out float distance, out Vector3 normal)
         {
@@ -212,34 +211,6 @@ namespace UnityEngine
         internal override void WorldBox(out Vector3 min, out Vector3 max)
         {
             Physics.BoxBounds(transform, center, size, out min, out max);
-        }
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-
-        float WorldRadius
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                return radius * Math.Max(Math.Abs(s.x), Physics.MaxAbs(s.y, s.z));
-            }
-        }
-
-        internal override bool Cast(Ray ray, out float distance, out Vector3 normal)
-        {
-            return Physics.SphereCast(transform.TransformPoint(center), WorldRadius, ray, out distance, out normal);
-        }
-
-        internal override void WorldBox(out Vector3 min, out Vector3 max)
-        {
-            Vector3 c = transform.TransformPoint(center);
-            float r = WorldRadius;
-            min = new Vector3(c.x - r, c.y - r, c.z - r);
-            max = new Vector3(c.x + r, c.y + r, c.z + r);
         }
     }
 
@@ -323,38 +294,4 @@ namespace UnityEngine
         }
     }
 
-    // Treated as the box around its mesh's vertices, or a unit box without a mesh.
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-
-        void LocalBox(out Vector3 center, out Vector3 size)
-        {
-            center = Vector3.zero;
-            size = Vector3.one;
-            if (sharedMesh == null || sharedMesh.m_Vertices.Length == 0) return;
-            Vector3 min = sharedMesh.m_Vertices[0], max = min;
-            foreach (Vector3 v in sharedMesh.m_Vertices)
-            {
-                min = new Vector3(Math.Min(min.x, v.x), Math.Min(min.y, v.y), Math.Min(min.z, v.z));
-                max = new Vector3(Math.Max(max.x, v.x), Math.Max(max.y, v.y), Math.Max(max.z, v.z));
-            }
-            center = (min + max) * 0.5f;
-            size = max - min;
-        }
-
-        internal override bool Cast(Ray ray, out float distance, out Vector3 normal)
-        {
-            Vector3 center, size;
-            LocalBox(out center, out size);
-            return Physics.BoxCast(transform, center, size, ray, out distance, out normal);
-        }
-
-        internal override void WorldBox(out Vector3 min, out Vector3 max)
-        {
-            Vector3 center, size;
-            LocalBox(out center, out size);
-            Physics.BoxBounds(transform, center, size, out min, out max);
-        }
-    }
 }

@@ -23,7 +23,6 @@ namespace UnityEngine
         Dictionary<string, float> floats = new Dictionary<string, float>();
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
         Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
-        Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         // The renderer whose own copy this is (Renderer.material).
         internal Renderer instanceOwner;
 
@@ -39,12 +38,10 @@ namespace UnityEngine
             floats = new Dictionary<string, float>(source.floats);
             colors = new Dictionary<string, Color>(source.colors);
             vectors = new Dictionary<string, Vector4>(source.vectors);
-            textures = new Dictionary<string, Texture>(source.textures);
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
 
@@ -64,15 +61,6 @@ namespace UnityEngine
         }
 
         public void SetVector(string propertyName, Vector4 value) { vectors[propertyName] = value; }
-
-        public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
-
-        public Texture GetTexture(string propertyName)
-        {
-            Texture value;
-            textures.TryGetValue(propertyName, out value);
-            return value;
-        }
 
         // Interpolates the float, colour and vector properties the two materials share.
         public void Lerp(Material start, Material end, float t)
@@ -96,7 +84,6 @@ namespace UnityEngine
         public bool enabled = true;
         Material m_Material;
 
-        public Material sharedMaterial { get { return m_Material; } set { m_Material = value; } }
 
         // The renderer's own copy of its material, made on first use as Unity does.
         public Material material
@@ -176,7 +163,7 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
-        internal Vector3[] m_Vertices = new Vector3[0];
+        Vector3[] m_Vertices = new Vector3[0];
         Vector2[] m_UV = new Vector2[0];
         int[] m_Triangles = new int[0];
 
