@@ -47,6 +47,40 @@ public static class Harness
         Commands.Click(item.rect.center.x, item.rect.center.y);
     }
 
+    /// <summary>Clicks what the screen shows by that name, then waits.</summary>
+    public static void Step(string name, float wait = 0.6f)
+    {
+        Click(name);
+        Wait(wait);
+    }
+
+    /// <summary>From the start as a player gets there: intro, main menu, Play, the loading window, the map.</summary>
+    public static void ToMap(string prefsFile = null)
+    {
+        Start(prefsFile);
+        Wait(3);
+        Click("Play");
+        Wait(6);
+        Assert.Equal(2, Application.loadedLevel);
+    }
+
+    /// <summary>On the map, level n chosen and confirmed.</summary>
+    public static void ToLevel(int number, string prefsFile = null)
+    {
+        ToMap(prefsFile);
+        Step(number.ToString());
+        Step("Play");
+        Wait(6);
+        Assert.Equal(number + 2, Application.loadedLevel);
+    }
+
+    /// <summary>The training skipped (it opens tower 0).</summary>
+    public static void SkipTraining()
+    {
+        Step("TrainingSkip", 0.1f);
+        Step("TrainingOk");
+    }
+
     public static bool Logged(string line) { return Player.log.Any(l => l.Contains(line)); }
 
     public static void NoErrors() { Assert.True(Player.errors.Count == 0, string.Join("\n", Player.errors)); }

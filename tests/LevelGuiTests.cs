@@ -2,34 +2,10 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 public class LevelGuiTests
 {
-    // Intro, main menu, Play, the map, level n chosen and confirmed.
-    static void ToLevel(int number, string prefsFile = null)
-    {
-        Harness.Start(prefsFile);
-        Harness.Wait(3);
-        Harness.Click("Play");
-        Harness.Wait(6);
-        Step(number.ToString());
-        Step("Play");
-        Harness.Wait(6);
-        Assert.Equal(number + 2, Application.loadedLevel);
-    }
-
-    static void Step(string name, float wait = 0.6f)
-    {
-        Harness.Click(name);
-        Harness.Wait(wait);
-    }
-
-    static void SkipTraining()
-    {
-        Step("TrainingSkip", 0.1f);
-        Step("TrainingOk");
-    }
-
     // Starts the battle and kills every monster through the game's damage path until the share window opens.
     static void WinBattle()
     {

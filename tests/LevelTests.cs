@@ -5,28 +5,15 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 public class LevelTests
 {
-    // Intro, main menu, Play, the map, level 1 confirmed; the training skipped (it opens tower 0).
+    // Level 1 from the start, the training skipped.
     static void ToLevel1()
     {
-        Harness.Start();
-        Harness.Wait(3);
-        Harness.Click("Play");
-        Harness.Wait(6);
-        Step("1");
-        Step("Play");
-        Harness.Wait(6);
-        Assert.Equal(3, Application.loadedLevel);
-        Step("TrainingSkip", 0.1f);
-        Step("TrainingOk");
-    }
-
-    static void Step(string name, float wait = 0.6f)
-    {
-        Harness.Click(name);
-        Harness.Wait(wait);
+        ToLevel(1);
+        SkipTraining();
     }
 
     // A pad's menu element: the drawn one with a size (a closed menu leaves its choices at 0x0).

@@ -1,25 +1,10 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Harness;
 
 public class MapTests
 {
-    // From the start, as a player gets there: intro, main menu, Play, the loading window, the map.
-    static void ToMap(string prefsFile = null)
-    {
-        Harness.Start(prefsFile);
-        Harness.Wait(3);
-        Harness.Click("Play");
-        Harness.Wait(6);
-        Assert.Equal(2, Application.loadedLevel);
-    }
-
-    static void Step(string name)
-    {
-        Harness.Click(name);
-        Harness.Wait(0.5f);
-    }
-
     [Fact]
     public void LevelMapOpensLevelOneOnlyAndLoadsTheChosenLevel()
     {
