@@ -48,8 +48,7 @@ public static partial class Scenes
         GameObject root = Go("Shop", parent);
         Shop2 shop = root.AddComponent<Shop2>();
         shop.enabled = false;
-        MyIABManager iab = root.AddComponent<MyIABManager>();
-        iab.publicKey = "licence key";
+        root.AddComponent<MyIABManager>();
 
         Transform t = root.transform;
         ShopHidden(Image("ShopBackground", t, null, new Rect(0, 0, 100, 100))).isSizeFullScreen = true;
