@@ -42,6 +42,7 @@ namespace UnityEngine
             sceneBuilder = builder;
             Application.levelCount = levelCount;
             Time.Reset();
+            Random.Reset();
             Input.Reset();
             PlayerPrefs.Open(prefsFile);
             LoadScene(0);

@@ -531,6 +531,9 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 
+		/// <summary>Each start of the player draws the same numbers, so runs repeat.</summary>
+		internal static void Reset() { generator = new System.Random(0); }
+
 		/// <summary>A float in [0, 1], both ends included.</summary>
 		public static float value { get { return (float)(generator.Next(0x1000001) / (double)0x1000000); } }
 
