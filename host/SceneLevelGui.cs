@@ -13,7 +13,7 @@ public static partial class Scenes
     static void BuildLevelGui(int level)
     {
         BuildStrings();
-        if (LevelLoader.i == null) LevelLoaderWithAd();
+        LevelLoaderWithAd();
         Transform guiRoot = Go("Level GUI").transform;
         // The tutorials come first, so they see a HUD click before the HUD's own hide animation starts.
         if (level == 0) BuildTrainingGUI(guiRoot);
@@ -59,9 +59,7 @@ public static partial class Scenes
 
     static void BuildStrings()
     {
-        StringsForTranslate strings = StringsForTranslate.i;
-        if (strings == null) strings = Go("StringsForTranslate").AddComponent<StringsForTranslate>();
-        if (strings.messageWindowMelraria != null) return;
+        StringsForTranslate strings = Go("StringsForTranslate").AddComponent<StringsForTranslate>();
         strings.descriptionBlockContent = new[] { "Monsters are not met yet", "Towers are locked", "Spells are locked" };
         strings.titleWindowMelraria = new string[LevelCount];
         strings.messageWindowMelraria = new string[LevelCount];
