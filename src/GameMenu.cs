@@ -23,7 +23,9 @@ public class GameMenu : MonoBehaviour {
   public bool isGameStarted;
 
   void Start () {	
-
+    // A level always starts unpaused, since the one before can end with the game paused.
+    if(Application.isPlaying)
+      PauseManager.IsPaused = false;
   }
   
   void Update () {

@@ -113,6 +113,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void ALevelRestartedAfterADefeatStartsUnpaused_ABuiltPadClosesAndTheNextOneOpens()
+    {
+        ToLevel1();
+        DefenderObject.ApplyDamage(DefenderObject.HP);
+        Harness.Wait(1);
+        Step("DefeatRestart", 6);
+        Build("Pad 1", "Tower Archer");
+        Assert.NotNull(GameObject.Find("Archer(Clone)"));
+        Assert.False(Pad("Pad 1").isOpenMenu);
+        ClickObject("Pad 2");
+        Assert.True(Pad("Pad 2").isOpenMenu);
+        Harness.NoErrors();
+    }
+
+    [Fact]
     public void Job9_StartSpawnsMonstersThatWalkTheRouteAndHurtTheBaseUntilDefeat()
     {
         ToLevel1();
