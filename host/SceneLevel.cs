@@ -132,12 +132,15 @@ public static partial class Scenes
         for (int w = 0; w < countWaves; w++)
         {
             var wave = new AvtomaticSpawnSystem.WaveForScene();
-            wave.timeWaves = 20f;
-            wave.complexity = 1f + 0.1f * level + 0.2f * w;
+            wave.timeWaves = 10f;
             wave.availabelPoints.Add(true);
             wave.activPoints.Add(point);
             var forPoint = new AvtomaticSpawnSystem.WaveForPoint();
-            forPoint.countMonsters = 4 + level + w;
+            // A wave's monsters come close together, so the tutorials find enough on the field at once: level 1's first
+            // wave brings 6 in 10 s (TrainingGUI waits for more than 4), level 2's 20 (the spell lesson, more than 14).
+            // Its strength is shared by its monsters: a bigger wave brings weaker ones.
+            forPoint.countMonsters = 6 + 14 * level + 2 * w;
+            wave.complexity = (1f + 0.1f * level + 0.2f * w) * 4f / forPoint.countMonsters;
             // The first wave brings goblins only; imps join from the second, golems from level 3's.
             forPoint.availableMonsters = new List<bool> { true, w > 0 || level > 0, level > 1 && w > 0 };
             wave.spawns.Add(forPoint);
@@ -225,9 +228,11 @@ public static partial class Scenes
         GameObject corpse = LevelBlank("Corpse", 5f);
         GameObject burning = LevelBlank("FX Burning", 3f);
         GameObject lowProtect = LevelBlank("FX LowProtect", 3f);
-        levelBase.monsters.Add(LevelMonster("Goblin", 60f, 3f, 0f, 10f, TypeElement.earth, corpse, burning, lowProtect));
-        levelBase.monsters.Add(LevelMonster("Fire imp", 50f, 4f, 20f, 10f, TypeElement.fire, corpse, burning, lowProtect));
-        levelBase.monsters.Add(LevelMonster("Stone golem", 150f, 2f, 50f, 25f, TypeElement.earth, corpse, burning, lowProtect));
+        // Within the ranges that MonsterInformation's coefficients measure (hp 70-1600, speed 0.6-1.3, attack 2-30),
+        // so the wiki's bars stay inside their background; the spells' damage likewise within 50-100.
+        levelBase.monsters.Add(LevelMonster("Goblin", 80f, 1f, 0f, 10f, TypeElement.earth, corpse, burning, lowProtect));
+        levelBase.monsters.Add(LevelMonster("Fire imp", 70f, 1.2f, 20f, 10f, TypeElement.fire, corpse, burning, lowProtect));
+        levelBase.monsters.Add(LevelMonster("Stone golem", 200f, 0.7f, 50f, 25f, TypeElement.earth, corpse, burning, lowProtect));
 
         GameObject arrow = LevelProjectile(LevelSkill(Go("Arrow"), 0f, TypeElement.physics).gameObject);
         GameObject arrow2 = LevelProjectile(LevelSkill(Go("Arrow II"), 0f, TypeElement.physics).gameObject);
@@ -273,7 +278,7 @@ public static partial class Scenes
         // Ice storm: I_Spell finds the monsters in its radius and gives each an ice burst.
         GameObject burst = Go("Ice burst");
         PropertySkill burstSkill = LevelSkill(burst, 0f, TypeElement.water);
-        burstSkill.damage = 15f;
+        burstSkill.damage = 50f;
         burstSkill.timeDoSlow = 4f;
         burstSkill.slowPower = 60f;
         burst.AddComponent<TimeDestructor>().timeDeley = 1f;
@@ -283,7 +288,7 @@ public static partial class Scenes
         stormSpell.radiusAttack = 4f;
         stormSpell.explosion = burst;
         Player.Prefab(storm);
-        SpellInformation stormData = LevelSpellData("Ice storm", 40, 15f, TypeScaleUsingSkill.area, TypeElement.water, storm, LevelAim("Ice storm aim", true));
+        SpellInformation stormData = LevelSpellData("Ice storm", 40, 50f, TypeScaleUsingSkill.area, TypeElement.water, storm, LevelAim("Ice storm aim", true));
         stormData.is_not_standartSpell = true;
         stormData.radiusImpactDo = 4f;
         stormData.timeDoSlow = 4f;

@@ -14,10 +14,11 @@
 //   - a HintDemo (the preview of towers and spells the shop shows in its photo) when none is
 //     passed; a level that has its own HintDemo (wiki, new content) passes it instead.
 //   Items of tab 1, in the order Shop2 assumes: 0 "Convert" (convertDonate), 1 "CompleteLevel"
-//   (levelComplete), 2 "BigRedButton" (billing), then "ShopTower<n>" for towers 1..TowerCount-1
-//   and "ShopSpell<n>" for spells 1..SpellCount-1 (tower 0 and spell 0 open in the tutorials),
-//   priced in donate money (TowerPrice / SpellPrice); an odd tower (an upgrade) has the tower
-//   before it as parent (indexParentinSBI), so it stays locked until that one is open. Convert, complete level and the big red
+//   (levelComplete), 2 "BigRedButton" (billing), then "ShopTower<n>" for towers 0..TowerCount-1
+//   (item 3 is tower 0, free: the training on level 1 has a new player buy it) and "ShopSpell<n>"
+//   for spells 1..SpellCount-1 (spell 0 opens in the lesson on level 2), priced in donate money
+//   (TowerPrice / SpellPrice); an odd tower (an upgrade) has the tower before it as parent
+//   (indexParentinSBI), so it stays locked until that one is open. Convert, complete level and the big red
 //   button are Shop2.IsNotLevelMenuButtons: Shop2 locks them where no GameMenu is (the map).
 //   Tab 0: donate packs "Pack100", "Pack500", "Pack1200" (billing ids "donate_<n>"); tab 2:
 //   "FreeMoney" (the ad).
@@ -31,8 +32,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>Towers and spells of the game (StaticBaseInformation's lists, SceneLevel.cs) that the shop sells from
-    /// index 1. An odd tower is the upgrade of the one before it: the shop offers it once that one is open.</summary>
+    /// <summary>Towers and spells of the game (StaticBaseInformation's lists, SceneLevel.cs) that the shop sells: towers
+    /// from index 0, spells from 1. An odd tower is the upgrade of the one before it: the shop offers it once that one is open.</summary>
     public const int TowerCount = 6, SpellCount = 3;
 
     public static int TowerPrice(int tower) { return 30 * tower; }
@@ -121,7 +122,7 @@ public static partial class Scenes
         bigRed.IDProduct = "big_red_button";
         bigRed.texturePhoto = Tex("BigRedButtonPhoto");
         notOnMap.Add(bigRed.button);
-        for (int tower = 1; tower < TowerCount; tower++)
+        for (int tower = 0; tower < TowerCount; tower++)
         {
             ElementShop item = ShopItem(view, shop.buttonsGameItem, descriptions.transform, "ShopTower" + tower, ElementShop.typeElement.unlockTower,
                 "Opens tower " + tower + " for " + TowerPrice(tower) + " donate money");

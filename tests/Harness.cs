@@ -1,5 +1,6 @@
 // Drives the host's scenes as a user does: start, wait, click what the screen shows, read the log.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -79,6 +80,38 @@ public static class Harness
     {
         Step("TrainingSkip", 0.1f);
         Step("TrainingOk");
+    }
+
+    // A pad's menu element: the drawn one with a size (a closed menu leaves its choices at 0x0).
+    public static void Choose(string name, float wait = 0.3f)
+    {
+        GUIFrame.Item item = GUIFrame.LastFrame.LastOrDefault(i => i.texture == name && i.rect.width > 0);
+        Assert.True(item != null, name + " is not on the screen:\n" + Screen());
+        Commands.Click(item.rect.center.x, item.rect.center.y);
+        Wait(wait);
+    }
+
+    /// <summary>Screen point of a scene object, as `screen` lists it.</summary>
+    public static Vector2 ObjectAt(string name)
+    {
+        string line = Screen().Split('\n').FirstOrDefault(l => l.StartsWith("object " + name + " at "));
+        Assert.True(line != null, name + " is not seen:\n" + Screen());
+        string[] words = line.Trim().Split(' ');
+        return new Vector2(float.Parse(words[words.Length - 2], CultureInfo.InvariantCulture), float.Parse(words[words.Length - 1], CultureInfo.InvariantCulture));
+    }
+
+    public static void ClickObject(string name, float wait = 0.5f)
+    {
+        Vector2 point = ObjectAt(name);
+        Commands.Click(point.x, point.y);
+        Wait(wait);
+    }
+
+    public static void Build(string pad, string tower)
+    {
+        ClickObject(pad);
+        Choose(tower);
+        Choose(tower + " chosen", 0.5f);
     }
 
     public static bool Logged(string line) { return Player.log.Any(l => l.Contains(line)); }

@@ -200,19 +200,50 @@ public class LevelGuiTests
             Step("TrainingInShop");
             Step("TabItems");
             Assert.NotNull(Harness.Find("TrainingPanel6"));
-            PlayerPrefs.SetInt("level 1 open", 1);
-            PlayerPrefs.Save();
+            Step("ShopTower0");
+            Step("ButtonBuy");
+            Assert.True(OpenLockManeger.TestLockTower(0));
+            Step("ShopClose", 2);
+            Assert.NotNull(Harness.Find("TrainingPanel10"));
+            Build("Pad 1", "Tower Archer");
+            Build("Pad 2", "Tower Archer");
+            Step("ButtonStartWave");
+            // More than four monsters on the field: the camera moves to them and the last panels follow.
+            for (int second = 0; second < 30 && Harness.Find("TrainingMonsters") == null; second++) Harness.Wait(1);
+            Step("TrainingMonsters", 3.5f);
+            Step("TrainingLastAdvice", 1.5f);
+            Assert.Null(Object.FindObjectOfType<TrainingGUI>());
+            // The two towers win the level.
+            for (int second = 0; second < 120 && Harness.Find("ShareCancel") == null; second++) Harness.Wait(1);
+            Step("ShareCancel");
+            Step("VictoryContinue");
+            Harness.Wait(6);
 
-            ToLevel(1, prefs);
-            Assert.Null(Harness.Find("TrainingPanel0"));
-            ToLevel(2, prefs);
+            Assert.Equal(4, Application.loadedLevel);
             Assert.NotNull(Harness.Find("LessonWikiPanel"));
             Assert.False(GameMenu.i.buttonOnSpawnners.onGUI);
             Step("ButtonWiki", 1.5f);
             Step("WikiClose", 1);
             Assert.Null(Harness.Find("LessonWikiPanel"));
-            Assert.True(GameMenu.i.buttonOnSpawnners.onGUI);
+            Build("Pad 1", "Tower Archer");
+            Build("Pad 2", "Tower Archer");
+            Step("ButtonStartWave");
+            // More than fourteen monsters on the field: the spell lesson pays and opens spell 0, its button casts it.
+            for (int second = 0; second < 30 && Harness.Find("LessonSpellPanel") == null; second++) Harness.Wait(1);
+            Assert.Equal(0, Time.timeScale);
+            Assert.True(OpenLockManeger.TestLockSpell(0));
+            int energy = Money.i._availableResource;
+            Step("Spell0", 0.1f);
+            Assert.Equal(energy - StaticBaseInformation.i.spells[0].cost, Money.i._availableResource);
+            Assert.NotNull(GameObject.Find("skill Meteor"));
+            Assert.Equal(1, Time.timeScale);
+            Harness.Wait(1);
+            Assert.Null(Object.FindObjectOfType<TrenningSkilsShopWiki>());
+            Harness.NoErrors();
             PlayerPrefs.Save();
+
+            ToLevel(1, prefs);
+            Assert.Null(Harness.Find("TrainingPanel0"));
             ToLevel(2, prefs);
             Assert.Null(Harness.Find("LessonWikiPanel"));
             Harness.NoErrors();

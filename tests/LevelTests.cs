@@ -1,7 +1,6 @@
 // The level's battlefield (host/SceneLevel.cs): jobs 7-10, 12, 13 and 19 from the start, then the rules
 // they rest on through the level's own prefabs.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,38 +13,6 @@ public class LevelTests
     {
         ToLevel(1);
         SkipTraining();
-    }
-
-    // A pad's menu element: the drawn one with a size (a closed menu leaves its choices at 0x0).
-    static void Choose(string name, float wait = 0.3f)
-    {
-        GUIFrame.Item item = GUIFrame.LastFrame.LastOrDefault(i => i.texture == name && i.rect.width > 0);
-        Assert.True(item != null, name + " is not on the screen:\n" + Harness.Screen());
-        Commands.Click(item.rect.center.x, item.rect.center.y);
-        Harness.Wait(wait);
-    }
-
-    /// <summary>Screen point of a scene object, as `screen` lists it.</summary>
-    static Vector2 ObjectAt(string name)
-    {
-        string line = Harness.Screen().Split('\n').FirstOrDefault(l => l.StartsWith("object " + name + " at "));
-        Assert.True(line != null, name + " is not seen:\n" + Harness.Screen());
-        string[] words = line.Trim().Split(' ');
-        return new Vector2(float.Parse(words[words.Length - 2], CultureInfo.InvariantCulture), float.Parse(words[words.Length - 1], CultureInfo.InvariantCulture));
-    }
-
-    static void ClickObject(string name, float wait = 0.5f)
-    {
-        Vector2 point = ObjectAt(name);
-        Commands.Click(point.x, point.y);
-        Harness.Wait(wait);
-    }
-
-    static void Build(string pad, string tower)
-    {
-        ClickObject(pad);
-        Choose(tower);
-        Choose(tower + " chosen", 0.5f);
     }
 
     static BuildingArea Pad(string name) { return GameObject.Find(name).GetComponent<BuildingArea>(); }
@@ -138,7 +105,7 @@ public class LevelTests
         Vector3 start = first.transform.position;
         Assert.True(Vector3.Distance(start, new Vector3(-21f, 0f, 10f)) < 4f);
         Harness.Wait(5);
-        Assert.True(first.transform.position.x > start.x + 10f);
+        Assert.True(first.transform.position.x > start.x + 4f);
         Assert.Contains("object Goblin at", Harness.Screen());
         for (int second = 0; second < 60 && DefenderObject.HP == 100; second++) Harness.Wait(1);
         Assert.True(Vector3.Distance(first.transform.position, new Vector3(18f, 0f, -4f)) < 0.1f);
@@ -158,8 +125,8 @@ public class LevelTests
         AI_Enemy.EnemyKilled += count;
         try
         {
-            Build("Pad 1", "Tower Frost");
-            Build("Pad 2", "Tower Archer");
+            Build("Pad 1", "Tower Archer");
+            Build("Pad 2", "Tower Frost");
             Step("ButtonStartWave", 0.02f);
             var seen = new HashSet<string>();
             var last = new Dictionary<AI_Enemy, Vector3>();
@@ -269,16 +236,16 @@ public class LevelTests
         DamageReceiver goblin = Spawn(0, new Vector3(-18f, 0f, 10f));
         DamageReceiver golem = Spawn(2, new Vector3(-18f, 0f, 10f));
         goblin.ApplyDamage(10f, TypeElement.air);
-        Assert.Equal(40f, goblin.HP);
+        Assert.Equal(60f, goblin.HP);
         goblin.ApplyDamage(10f, TypeElement.earth);
-        Assert.Equal(35f, goblin.HP);
+        Assert.Equal(55f, goblin.HP);
         goblin.ApplyDamage(10f, TypeElement.physics);
-        Assert.Equal(25f, goblin.HP);
+        Assert.Equal(45f, goblin.HP);
         golem.ApplyDamage(40f, TypeElement.physics);
-        Assert.Equal(130f, golem.HP);
+        Assert.Equal(180f, golem.HP);
         golem.ApplyLoweringProtection(5f, 50f);
         golem.ApplyDamage(40f, TypeElement.physics);
-        Assert.Equal(100f, golem.HP);
+        Assert.Equal(150f, golem.HP);
         Harness.Wait(5.1f);
         Assert.Equal(50f, golem.precentDefence);
 
@@ -302,11 +269,11 @@ public class LevelTests
         float x = goblin.transform.position.x;
         goblin.ApplySlowMowe(2f, 50f);
         Harness.Wait(1);
-        Assert.Equal(1.5f, goblin.transform.position.x - x, 1);
+        Assert.Equal(0.5f, goblin.transform.position.x - x, 1);
         Harness.Wait(1.5f);
         x = goblin.transform.position.x;
         Harness.Wait(1);
-        Assert.Equal(3f, goblin.transform.position.x - x, 1);
+        Assert.Equal(1f, goblin.transform.position.x - x, 1);
         goblin.ApplyStun(1f);
         x = goblin.transform.position.x;
         Harness.Wait(0.9f);
@@ -322,9 +289,9 @@ public class LevelTests
         AvtomaticSpawnSystem spawn = AvtomaticSpawnSystem.i;
         Assert.Equal(2, spawn.waves.Length);
         Step("ButtonStartWave", 1);
-        Assert.Equal(new[] { 4, 5 }, spawn.waves.Select(w => w.spawns[0].monstersID.Length));
+        Assert.Equal(new[] { 6, 8 }, spawn.waves.Select(w => w.spawns[0].monstersID.Length));
         Assert.All(spawn.waves[0].spawns[0].monstersID, id => Assert.Equal(0, id));
-        // Wave 0: 4 goblins 5 s apart from 3 s on; wave 1: 5 monsters 4 s apart from 28 s on. Each second the
+        // Wave 0: 6 goblins 10/6 s apart from 3 s on; wave 1: 8 monsters 1.25 s apart from 18 s on. Each second the
         // monsters are struck down through the game's damage, so the base holds.
         var seen = new HashSet<AI_Enemy>();
         float start = PauseManager.time;
@@ -332,12 +299,12 @@ public class LevelTests
         {
             Harness.Wait(1);
             seen.UnionWith(AI_Enemy.listEnemyInScene);
-            if (PauseManager.time < start + 27f) Assert.InRange(seen.Count, 0, 4);
+            if (PauseManager.time < start + 17f) Assert.InRange(seen.Count, 0, 6);
             foreach (DamageReceiver monster in Object.FindObjectsOfType<DamageReceiver>()) monster.ApplyDamage(1e6f, TypeElement.physics);
         }
         Assert.True(AvtomaticSpawnSystem.coeffProgress >= 1);
-        Assert.Equal(9, seen.Count);
-        Assert.Equal(50f, spawn.timeAllWaves);
+        Assert.Equal(14, seen.Count);
+        Assert.Equal(30f, spawn.timeAllWaves);
     }
 
     [Fact]
@@ -352,7 +319,7 @@ public class LevelTests
         Harness.Wait(2);
         // 25 air on an earth monster is doubled: first, second, and first again.
         Assert.True(first == null);
-        Assert.Equal(10f, second.HP);
+        Assert.Equal(30f, second.HP);
         Assert.Null(GameObject.Find("Bolt(Clone)"));
     }
 }
