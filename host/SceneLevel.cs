@@ -22,6 +22,10 @@ public static partial class Scenes
     static Transform levelSpellPivot;
     static LayerMask levelMaskGround = 1 << LayerGround, levelMaskMonster = 1 << LayerMonster;
     static Camera levelCamera;
+    // The level lies around TrainingGUI's fixed view: its step 13 moves the camera rig to (5.36, 14.43, 11.994), which
+    // this offset puts over (1.5, -10) of the layout below. From there the lower view shows the monsters coming in and,
+    // once the rig is back at its height of 20, the route, the pads and the base. The rig starts over (0, -14).
+    static readonly Vector3 levelOffset = new Vector3(3.86f, 0f, 21.994f);
 
     static void BuildLevel(int level)
     {
@@ -29,11 +33,12 @@ public static partial class Scenes
 
         GameObject ground = Go("Ground");
         ground.layer = LayerGround;
+        ground.transform.position = levelOffset;
         BoxCollider groundBox = ground.AddComponent<BoxCollider>();
         groundBox.size = new Vector3(80f, 1f, 60f);
         groundBox.center = new Vector3(0f, -0.5f, 0f);
         levelSpellPivot = Go("SpellPivot").transform;
-        levelSpellPivot.position = new Vector3(0f, 0f, 3f);
+        levelSpellPivot.position = levelOffset + new Vector3(0f, 0f, 3f);
 
         Go("OpenLockManeger").AddComponent<OpenLockManeger>();
         Go("Money").AddComponent<Money>()._availableResource = 100 + 10 * level;
@@ -47,12 +52,12 @@ public static partial class Scenes
         for (int i = 0; i < points.Length; i++)
         {
             routePoints[i] = Go("pointMarsrut - " + i, way.transform).transform;
-            routePoints[i].position = points[i];
+            routePoints[i].position = levelOffset + points[i];
         }
         marshrut.arrMarshruts = new[] { new Marshut(routePoints, way.transform) };
 
         GameObject defender = Go("Base");
-        defender.transform.position = new Vector3(20f, 0f, -4f);
+        defender.transform.position = levelOffset + new Vector3(20f, 0f, -4f);
         defender.AddComponent<BoxCollider>().size = new Vector3(3f, 3f, 3f);
         AudioSource hit = defender.AddComponent<AudioSource>();
         hit.clip = Clip("BaseHit", 0.8f);
@@ -87,7 +92,7 @@ public static partial class Scenes
     static void BuildLevelCamera()
     {
         GameObject rig = Go("CameraRig");
-        rig.transform.position = new Vector3(0f, 20f, -14f);
+        rig.transform.position = levelOffset + new Vector3(0f, 20f, -14f);
         CameraControler control = rig.AddComponent<CameraControler>();
         control.minHeightCam = 10f;
         control.maxHeightCam = 30f;
@@ -105,12 +110,13 @@ public static partial class Scenes
         GameObject zone = Go("GameZone");
         AttractionToGameZone attraction = zone.AddComponent<AttractionToGameZone>();
         attraction.midleTransform = Go("GameZoneMiddle", zone.transform).transform;
+        attraction.midleTransform.position = levelOffset;
         Vector3[] sides = { new Vector3(0f, 0f, -30f), new Vector3(0f, 0f, 25f), new Vector3(-30f, 0f, 0f), new Vector3(30f, 0f, 0f) };
         attraction.blocksVector = new Transform[sides.Length];
         for (int i = 0; i < sides.Length; i++)
         {
             Transform block = Go("GameZoneBlock " + i, zone.transform).transform;
-            block.position = sides[i];
+            block.position = levelOffset + sides[i];
             block.rotation = Quaternion.LookRotation(-sides[i]);
             attraction.blocksVector[i] = block;
         }
@@ -121,7 +127,7 @@ public static partial class Scenes
         GameObject spawnObject = Go("SpawnSystem");
         AvtomaticSpawnSystem spawn = spawnObject.AddComponent<AvtomaticSpawnSystem>();
         Transform point = Go("SpawnPoint", spawnObject.transform).transform;
-        point.position = new Vector3(-21f, 0f, 10f);
+        point.position = levelOffset + new Vector3(-21f, 0f, 10f);
         point.rotation = Quaternion.LookRotation(Vector3.right);
         spawn.points = new[] { point };
         spawn.timeBeetwenWave = 5f;
@@ -153,7 +159,7 @@ public static partial class Scenes
     static BuildingArea BuildLevelPad(string name, Vector3 position)
     {
         GameObject pad = Go(name);
-        pad.transform.position = position;
+        pad.transform.position = levelOffset + position;
         pad.layer = LayerPad;
         pad.AddComponent<BoxCollider>().size = new Vector3(3f, 0.5f, 3f);
         BuildingArea area = pad.AddComponent<BuildingArea>();

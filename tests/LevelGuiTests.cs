@@ -210,6 +210,7 @@ public class LevelGuiTests
             Step("ButtonStartWave");
             // More than four monsters on the field: the camera moves to them and the last panels follow.
             for (int second = 0; second < 30 && Harness.Find("TrainingMonsters") == null; second++) Harness.Wait(1);
+            Assert.Contains("object Goblin at", Harness.Screen());
             Step("TrainingMonsters", 3.5f);
             Step("TrainingLastAdvice", 1.5f);
             Assert.Null(Object.FindObjectOfType<TrainingGUI>());

@@ -103,12 +103,12 @@ public class LevelTests
         Harness.Wait(1);
         AI_Enemy first = AI_Enemy.listEnemyInScene[0];
         Vector3 start = first.transform.position;
-        Assert.True(Vector3.Distance(start, new Vector3(-21f, 0f, 10f)) < 4f);
+        Assert.True(Vector3.Distance(start, PositionOf("SpawnPoint")) < 4f);
         Harness.Wait(5);
         Assert.True(first.transform.position.x > start.x + 4f);
         Assert.Contains("object Goblin at", Harness.Screen());
         for (int second = 0; second < 60 && DefenderObject.HP == 100; second++) Harness.Wait(1);
-        Assert.True(Vector3.Distance(first.transform.position, new Vector3(18f, 0f, -4f)) < 0.1f);
+        Assert.True(Vector3.Distance(first.transform.position, PositionOf("pointMarsrut - 3")) < 0.1f);
         Assert.True(DefenderObject.HP < 100 && DefenderObject.i.hpTowerBar.coefficientProgress < 1);
         for (int second = 0; second < 60 && DefenderObject.HP > 0; second++) Harness.Wait(1);
         Assert.True(Harness.Logged("уровень не пройден"));
@@ -216,11 +216,14 @@ public class LevelTests
         PlayerInput.keys.Add(KeyCode.S);
         Harness.Wait(8);
         PlayerInput.keys.Remove(KeyCode.S);
-        Assert.InRange(rig.position.z, -31f, -29f);
+        float block = PositionOf("GameZoneBlock 0").z;
+        Assert.InRange(rig.position.z, block - 1f, block + 1f);
         Harness.NoErrors();
     }
 
     // ---- the rules, on the level's own monster prefabs ----
+
+    static Vector3 PositionOf(string name) { return GameObject.Find(name).transform.position; }
 
     static DamageReceiver Spawn(int monster, Vector3 position)
     {
@@ -233,8 +236,8 @@ public class LevelTests
     public void Damage_DoublesOnTheVulnerableElement_HalvesOnTheResisted_DefenceLetsThroughTheRest()
     {
         ToLevel1();
-        DamageReceiver goblin = Spawn(0, new Vector3(-18f, 0f, 10f));
-        DamageReceiver golem = Spawn(2, new Vector3(-18f, 0f, 10f));
+        DamageReceiver goblin = Spawn(0, PositionOf("pointMarsrut - 0"));
+        DamageReceiver golem = Spawn(2, PositionOf("pointMarsrut - 0"));
         goblin.ApplyDamage(10f, TypeElement.air);
         Assert.Equal(60f, goblin.HP);
         goblin.ApplyDamage(10f, TypeElement.earth);
@@ -264,7 +267,7 @@ public class LevelTests
     public void SlowAndStun_SlowHalvesTheWalkForItsTime_StunHoldsTheMonster()
     {
         ToLevel1();
-        AI_Enemy goblin = Spawn(0, new Vector3(-18f, 0f, 10f)).GetComponent<AI_Enemy>();
+        AI_Enemy goblin = Spawn(0, PositionOf("pointMarsrut - 0")).GetComponent<AI_Enemy>();
         Harness.Wait(1);
         float x = goblin.transform.position.x;
         goblin.ApplySlowMowe(2f, 50f);
@@ -311,10 +314,10 @@ public class LevelTests
     public void ChainLightning_HopsBetweenMonstersInReach_ForItsCountOfHits()
     {
         ToLevel1();
-        DamageReceiver first = Spawn(0, new Vector3(-18f, 0f, 10f));
-        DamageReceiver second = Spawn(0, new Vector3(-15f, 0f, 10f));
+        DamageReceiver first = Spawn(0, PositionOf("pointMarsrut - 0"));
+        DamageReceiver second = Spawn(0, PositionOf("pointMarsrut - 0") + new Vector3(3f, 0f, 0f));
         GameObject bolt = StaticBaseInformation.i.towers[2].prefabTower.GetComponent<AI_Tower>().projectile;
-        var made = (GameObject)Object.Instantiate(bolt, new Vector3(-8f, 4f, 6f), Quaternion.identity);
+        var made = (GameObject)Object.Instantiate(bolt, PositionOf("Pad 1") + new Vector3(0f, 4f, 0f), Quaternion.identity);
         made.GetComponent<ChainLightning>().SetTarget(first.gameObject);
         Harness.Wait(2);
         // 25 air on an earth monster is doubled: first, second, and first again.
