@@ -49,9 +49,9 @@ public static class DigMetods
     // возвращает true при совпадении шанса
     public static bool RandomUse(int percent)
     {
-        // Draws 0..100 inclusive (101 values), so percent 50 succeeds with 50 of 101 outcomes;
-        // percent 0 never succeeds and 101 or more always does.
-        int randomValue = UnityEngine.Random.Range(0, 101);
+        // Draws 0..99 (100 values), so percent 50 succeeds with 50 of 100 outcomes;
+        // percent 0 never succeeds and 100 or more always does.
+        int randomValue = UnityEngine.Random.Range(0, 100);
         if(randomValue >= percent)
         {
             return false;
@@ -97,13 +97,12 @@ public static class DigMetods
 
     public static float AngleDifferenceVectors(Vector3 oldDirection, Vector3 newDirection)
     {
-        // The cross product with up lies in the XZ plane; the cast to Vector2 keeps only x and y,
-        // so z is dropped before the dot test.
-        Vector2 newPerpendicular = (Vector2)Vector3.Cross(Vector3.up, newDirection); // вычисляем перпендикулярный вектор для нового направления
+        // The cross product with up lies in the XZ plane, so it is kept whole for the dot test.
+        Vector3 newPerpendicular = Vector3.Cross(Vector3.up, newDirection); // вычисляем перпендикулярный вектор для нового направления
         float angleVectos = Vector3.Angle(oldDirection, newDirection); // Вычисляем угол между векторами
         // вычисляем разворачивающую функцию
         float stepFunc;
-        if (Vector3.Dot(oldDirection, (Vector3)newPerpendicular) > 0)
+        if (Vector3.Dot(oldDirection, newPerpendicular) > 0)
         { stepFunc = 1; }
         else
         { stepFunc = -1; }
@@ -126,8 +125,8 @@ public static class DigMetods
 
     public static float InvertValue(float value)
     {
-        // Returns minus the absolute value: 3 → -3, -3 → -3.
-        return value * InvertSign(value);
+        // Returns the value with its sign flipped: 3 → -3, -3 → 3.
+        return Mathf.Abs(value) * InvertSign(value);
     }
     public static Vector2 InvertVector(Vector2 vector)
     {
@@ -139,9 +138,7 @@ public static class DigMetods
     {
         if (rotateRight == true)
         {
-            // Because InvertValue always yields a non-positive value, the result is a true
-            // perpendicular only when the dropped component is positive; (1, 0) → (0, -1), but
-            // (-1, 0) → (0, -1) as well.
+            // (1, 0) → (0, -1) and (-1, 0) → (0, 1).
             return new Vector2(vector.y, InvertValue(vector.x));
         }
         else
@@ -227,9 +224,7 @@ public static class DigMetods
     // convert enum 'TypeElement' to color
     public static Color ElementToColor(TypeElement element)
     {
-        // Light is checked first and returns white, so the later light check for yellow never
-        // matches.
-        if (element == TypeElement.light)
+        if (element == TypeElement.none)
         {
             return Color.white;
         }
@@ -285,9 +280,9 @@ public static class DigMetods
 
     public static IEnumerator CorontineChangeTimeScale(float time, float targetTimeScale)
     {
-        // The step count is time multiplied by the frame duration, then one timeScale step is
+        // The step count is time divided by the frame duration, then one timeScale step is
         // applied per frame.
-        float countSteps = time * Time.deltaTime;
+        float countSteps = time / Time.deltaTime;
         float startTimeScale = Time.timeScale;
         for (int i = 0; i < countSteps; i++)
         {
