@@ -51,10 +51,12 @@ public class AttractionToGameZone : MonoBehaviour
             Vector3 normalMeshFilter = blocksVector[i].forward;
 
             // When the camera is more than maxAngle away from a block's forward direction, it is
-            // pulled toward the middle point at speedMove units per second. Its height is kept.
+            // pulled toward the middle point at speedMove units per second, once a frame however
+            // many blocks it is past. Its height is kept.
             if (Vector3.Angle(vectorMove, normalMeshFilter) > maxAngle)
             {
                 CameraControler.i.transform.position = Vector3.MoveTowards(CameraControler.i.transform.position, new Vector3(midlePoint.x, CameraControler.i.transform.position.y, midlePoint.z), speedMove * Time.deltaTime);
+                break;
             }
 
 

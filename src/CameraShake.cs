@@ -61,9 +61,12 @@ public class CameraShake : MonoBehaviour
                 originRotation.z + Random.Range(-now_power * coeff_rotation_power, now_power * coeff_rotation_power),
                 originRotation.w + Random.Range(-now_power * coeff_rotation_power, now_power * coeff_rotation_power));
             }
-            // now_power can end slightly negative; the last frame that ran leaves the transform
-            // offset, since nothing restores the saved pose here.
+            // now_power can end slightly negative; once it is spent the saved pose is restored.
             now_power -= power_smoothing * Time.deltaTime;
+            if (now_power <= 0)
+            {
+                Stop();
+            }
         }
     }
 

@@ -45,11 +45,11 @@ public class CameraViewScale : MonoBehaviour
         }
         else
         {
-            // On narrower screens the height shrinks by the ratio gap, e.g. 1024x768 has a gap of
-            // 0.267 and gives 1024x563.2 at y 102.4.
+            // On narrower screens the full width is kept and the top and bottom are cut off, e.g.
+            // 1024x768 gives 1024x640 at y 64.
             float tKoef = currentrect.width / currentrect.height;
             float cKoef = scaleProportion.x - tKoef;
-            HOut = currentrect.height - currentrect.height * cKoef;
+            HOut = currentrect.width / scaleProportion.x;
             WOut = currentrect.width;
         }
         // Screen.width / 2 is integer division, so on odd sizes the half pixel is dropped.
@@ -58,7 +58,7 @@ public class CameraViewScale : MonoBehaviour
         YposOut = Screen.height / 2 - HOut / 2f;
         Rect outOfRect = new Rect(XposOut, YposOut, WOut, HOut);
         camera.pixelRect = resultRect = outOfRect;
-        Screen.SetResolution((int)outOfRect.width, (int)outOfRect.height, true);
+        Screen.SetResolution((int)currentrect.width, (int)currentrect.height, true);
     }
 
 }

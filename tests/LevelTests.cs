@@ -218,6 +218,12 @@ public class LevelTests
         PlayerInput.keys.Remove(KeyCode.S);
         float block = PositionOf("GameZoneBlock 0").z;
         Assert.InRange(rig.position.z, block - 1f, block + 1f);
+
+        // A shake ends where it began.
+        Camera.main.GetComponent<CameraShake>().Play(0.25f);
+        Harness.Wait(1);
+        Assert.Equal(Vector3.zero, Camera.main.transform.localPosition);
+        Assert.Equal(Quaternion.Euler(60f, 0f, 0f), Camera.main.transform.localRotation);
         Harness.NoErrors();
     }
 

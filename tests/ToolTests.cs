@@ -25,4 +25,27 @@ public class ToolTests
         Harness.Wait(1.5f);
         Assert.Equal(0.5f, Time.timeScale);
     }
+
+    [Fact]
+    public void CameraViewScale_ANarrowScreenKeepsItsSizeAndShowsTheViewAcrossItsMiddle()
+    {
+        Harness.Empty();
+        Screen.SetResolution(1024, 768, true);
+        try
+        {
+            Camera view = new GameObject("Camera").AddComponent<Camera>();
+            view.gameObject.AddComponent<CameraViewScale>().isRealTimeScale = true;
+            Harness.Wait(0.1f);
+            Assert.Equal(1024, Screen.width);
+            Assert.Equal(768, Screen.height);
+            // 1024 / 1.6 = 640 high, 64 pixels cut off at the top and the bottom.
+            Assert.Equal(64f, view.pixelRect.y, 2);
+            Assert.Equal(640f, view.pixelRect.height, 2);
+            Assert.Equal(1024f, view.pixelRect.width, 2);
+        }
+        finally
+        {
+            Screen.SetResolution(1280, 720, true);
+        }
+    }
 }
