@@ -302,6 +302,8 @@ public class AvtomaticTranslate : MonoBehaviour
     {
         foreach (GUIComponent component in guis)
         {
+            if (component.component == null)
+                continue;
             component.component.text = GetText(component, nowLanguage).name;
             component.component.sizeFront = GetInfo(component, nowLanguage).size;
             component.component.font = languages[(int)nowLanguage].font;
@@ -314,10 +316,10 @@ public class AvtomaticTranslate : MonoBehaviour
     {
         newComponent = GetFirstUnUsedComponent();
         newComponentPath = (newComponent != null) ? GetFoolName(newComponent.transform) : string.Empty;
-        // A nonzero key means the label's text already matches a Russian phrase, and ApplyNewWords
-        // will attach the label to that phrase.
+        // A key of 0 or more means the label's text already matches a Russian phrase, and
+        // ApplyNewWords will attach the label to that phrase.
         translationKey = GetTextKey(newComponent);
-        if (translationKey != 0)
+        if (translationKey >= 0)
             isNewTranslation = 1;
         else
             isNewTranslation = 0;
@@ -334,8 +336,7 @@ public class AvtomaticTranslate : MonoBehaviour
         if (newComponent == null)
             return;
 
-        // One more than the largest id in use. Max throws on an empty list, so GUIDictionary needs
-        // at least one entry first.
+        // One more than the largest id in use; the first label gets 0.
         int key = GetNextFreeIdInComponents;
         GUIDictionary.Add(new GUIComponent(key, newComponent));
 
@@ -429,12 +430,14 @@ public class AvtomaticTranslate : MonoBehaviour
 
     /// <summary>
     /// Writes label sizes back into the current language only. The other languages keep their
-    /// stored sizes.
+    /// stored sizes. Deleted labels are skipped; FixDeleteComp removes their links.
     /// </summary>
     public void SaveCurrentLanguageSize()
     {
         foreach (GUIComponent component in GUIDictionary)
         {
+            if (component.component == null)
+                continue;
             Information o = GetInfo(component, nowLanguage);
             if (o.size != component.component.sizeFront)
             {
@@ -652,7 +655,7 @@ public class AvtomaticTranslate : MonoBehaviour
     {
         get
         {
-            int i = GUIDictionary.Max(a => a.id);
+            int i = GUIDictionary.Select(a => a.id).DefaultIfEmpty(-1).Max();
             i++;
             return i;
         }
@@ -673,7 +676,7 @@ public class AvtomaticTranslate : MonoBehaviour
    int GetTextKey(I_GUI_Text text)
     {
         if (text == null)
-            return 0;
+            return -1;
         for (int i = 0; i < languages[0].Texts.Count; i++)
         {
             if (languages[0].Texts[i].name == text.text)
@@ -681,7 +684,7 @@ public class AvtomaticTranslate : MonoBehaviour
                 return i;
             }
         }
-        return 0;
+        return -1;
     }
 
    /// <summary>

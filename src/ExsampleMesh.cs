@@ -34,8 +34,9 @@ public class ExsampleMesh : MonoBehaviour {
 	void Update () {
 
 		// A new mesh is built every frame from the public arrays, so changes in the inspector show
-		// up immediately.
-		Mesh myMesh = new Mesh();
+		// up immediately; the previous frame's mesh is destroyed.
+		Destroy(myMesh);
+		myMesh = new Mesh();
 		GetComponent<MeshFilter>().mesh = myMesh;
 
 		myMesh.vertices = newVertices;

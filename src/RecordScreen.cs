@@ -46,8 +46,8 @@ public class RecordScreen : MonoBehaviour
 
     void RecordImages()
     {
-        // 1 / fps is integer division and yields 0 for any fps above 1.
-        if (lastFrameTime < Time.time + 1 / fps)
+        // A frame is captured once 1 / fps seconds have passed since the last one.
+        if (lastFrameTime + 1f / fps <= Time.time)
         {
             Application.CaptureScreenshot(fileName + " " + capturedFrame + "." + file_format);
             capturedFrame++;

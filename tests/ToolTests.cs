@@ -48,4 +48,67 @@ public class ToolTests
             Screen.SetResolution(1280, 720, true);
         }
     }
+
+    [Fact]
+    public void RecordScreen_RecordsAtItsFpsNotEveryFrame()
+    {
+        Harness.Empty();
+        string folder = Directory.CreateTempSubdirectory().FullName;
+        RecordScreen recorder = new GameObject("Recorder").AddComponent<RecordScreen>();
+        recorder.fileName = Path.Combine(folder, "frame");
+        Commands.Key("r");
+        Harness.Wait(1);
+        Commands.Key("r");
+        // 24 a second at most, from 50 frames a second.
+        Assert.InRange(recorder.capturedFrame, 12, 25);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void ExsampleMesh_DestroysTheMeshItReplaces()
+    {
+        Harness.Empty();
+        ExsampleMesh example = new GameObject("Mesh").AddComponent<ExsampleMesh>();
+        example.newVertices = new Vector3[3];
+        example.newTriangles = new[] { 0, 1, 2 };
+        Harness.Wait(0.04f);
+        Mesh previous = example.GetComponent<MeshFilter>().mesh;
+        Harness.Wait(0.04f);
+        Assert.True(previous == null);
+        Assert.True(example.GetComponent<MeshFilter>().mesh != null);
+    }
+
+    static I_GUI_Text Label(GameObject prefab, string text)
+    {
+        I_GUI_Text label = new GameObject(text).AddComponent<I_GUI_Text>();
+        label.transform.parent = prefab.transform;
+        label.text = text;
+        return label;
+    }
+
+    [Fact]
+    public void AvtomaticTranslate_TheFirstNewWordGetsId0_FixSizeSavesSizesPastADeletedLabel()
+    {
+        Harness.Empty();
+        AvtomaticTranslate tool = new GameObject("Translate").AddComponent<AvtomaticTranslate>();
+        for (int n = 0; n < 8; n++)
+        {
+            var language = (ElementTranslate)RuntimeHelpers.GetUninitializedObject(typeof(ElementTranslate));
+            language.Texts = new List<Text>();
+            tool.languages.Add(language);
+        }
+        GameObject prefab = new GameObject("Menu");
+        Label(prefab, "Старт");
+        I_GUI_Text exit = Label(prefab, "Выход");
+        tool.prefabsToTranslate = new[] { prefab };
+        tool.SearchForNewWords();
+        tool.ApplyNewWords();
+        tool.ApplyNewWords();
+        Assert.Equal(new[] { 0, 1 }, tool.GUIDictionary.ConvertAll(c => c.id));
+
+        tool.GUIDictionary[0].component = null;
+        exit.sizeFront = 30;
+        tool.FixSize();
+        Assert.Equal(30f, tool.languages[0].Texts[1].Informations[0].size);
+    }
 }
