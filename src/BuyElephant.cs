@@ -46,6 +46,7 @@ public class BuyElephant : MonoBehaviour {
 
 	void ShowWindow()
 	{
+		CancelInvoke("WaitReturnToBaseText");
 		textQwestion.text = string.Empty;
 		I_GUI.SetEnableInChildren(window.gameObject, true);
 		I_GUI.SetEnableInChildren(windowMain, false);

@@ -59,6 +59,32 @@ public class GuiTests
         Assert.True(ended);
     }
 
+    [Fact]
+    public void BuyElephant_OkClosesTheWindowReopenedBeforeTheAnswerIsReset()
+    {
+        Harness.Empty();
+        Rect place = new Rect(0, 0, 20, 10);
+        BuyElephant elephant = new GameObject("BuyElephant").AddComponent<BuyElephant>();
+        elephant.window = Element<I_GUI_Texture>(place, TypePivot.topLeft);
+        elephant.buttonOk = Element<I_GUI_Button>(place, TypePivot.topLeft);
+        elephant.buttonOk.transform.parent = elephant.window.transform;
+        elephant.buttonBuy = Element<I_GUI_Button>(place, TypePivot.topLeft);
+        I_GUI_ButtonTouch not = Element<I_GUI_ButtonTouch>(new Rect(40, 0, 20, 10), TypePivot.topLeft);
+        not.my_Style = new I_GUI_ButtonTouch.Style();
+        elephant.buttonNot = not;
+        elephant.windowMain = not.gameObject;
+        elephant.textField = Element<I_GUI_TextField>(place, TypePivot.topLeft);
+        elephant.textQwestion = Element<I_GUI_Text>(place, TypePivot.topLeft);
+        Harness.Wait(0.1f);
+        Commands.Click(360, 36);
+        Commands.Click(72, 36);
+        Assert.False(elephant.window.enabled);
+        Commands.Click(360, 36);
+        Harness.Wait(2.5f);
+        Commands.Click(72, 36);
+        Assert.False(elephant.window.enabled);
+    }
+
     static System.Collections.IEnumerator Wait(GameObject group, System.Action done)
     {
         yield return group.WaintEndGroupAnimation();
