@@ -179,6 +179,7 @@ public class GUIFinalWindow : MonoBehaviour {
         // Set after the handlers run. Any value other than victory makes PlayAnimationHide hide
         // the defeat window.
         nowTypeEnd = TypeEndLevel.victory;
+        isVictory = true;
     }
 
     //метод вызывает все функции подписанные на сбытие E_Defeat

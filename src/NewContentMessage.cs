@@ -110,6 +110,8 @@ public class NewContentMessage : MonoBehaviour
 		//показать описания
 		if(!Shop2.i.enabled && !BaseContent.i.enabled && buttunMessage.isClickButton())
 		{
+			// A running switch would drop the notice this window shows; closing the window moves the queue on.
+			StopAllCoroutines();
 			PauseManager.IsPaused = true;
 			StartCoroutine(GameMenu.i.HideGameGUI());
 			StartCoroutine(HideButtonMessage());
