@@ -58,7 +58,7 @@ public class GUILevelMap :MonoBehaviour {
 
                 // Keeps the selected button's own caption so it can be restored when the selection
                 // moves.
-                lastName = elements[0].textButton.text;
+                lastName = elements[toolBar.nowActiveElement].textButton.text;
                 SelectLastLockedLevel();
                 previewToolBarState = toolBar.nowActiveElement;
                 OpenLockManeger.i.ChangeLockedLevel += ChangedLockedLevel;
