@@ -126,7 +126,7 @@ public class I_GUI : MonoBehaviour {
 			    this.enabled = value;
 		}
 		get{
-			if(isOptimaze){
+			if(isOptimaze && Application.isPlaying){
 			   return myEnable;
 			}
 			return this.enabled;
@@ -417,7 +417,7 @@ public class I_GUI : MonoBehaviour {
 				position = Vector2.zero;
 			}else if(typePivot == TypePivot.topCenter){
 				// Anchor point inside the area; middleCenter on 1920x1080 is (960, 540). free and
-				// unknown pivots use the area origin.
+				// unknown pivots use the area origin, which replaceFromParentPixel adds.
 				position = new Vector2( rectAreaPixel.width/2 , 0);
 			}else if(typePivot == TypePivot.topRight){
                 position += new Vector2(rectAreaPixel.width, 0);
@@ -434,9 +434,9 @@ public class I_GUI : MonoBehaviour {
 			}else if(typePivot == TypePivot.bottomRight){
                 position += new Vector2(rectAreaPixel.width, rectAreaPixel.height);
 			}else if(typePivot == TypePivot.free){
-                position += new Vector2(rectAreaPixel.x, rectAreaPixel.y);
+                position = Vector2.zero;
 			}else{
-                position += new Vector2(rectAreaPixel.x, rectAreaPixel.y);
+                position = Vector2.zero;
 			}
 			return position;
 		}

@@ -63,6 +63,12 @@ public class I_GUI_Text : I_GUI
 		{
 			E_ChangeText -= AvtoFormationSizeRect;
 			E_ChangeSetting -= AvtoFormationSizeRect;
+			if(parent != null)
+			{
+				I_GUI[] temp = GetParents();
+				for(int i = 0; temp.Length > i; i ++)
+					temp[i].E_ChangeSetting -= AvtoFormationSizeRect;
+			}
 		}
 	}
 	public override void VirtualAwake ()
@@ -105,13 +111,14 @@ public class I_GUI_Text : I_GUI
 	}
 	/// <summary>
 	/// Caching the text and size first stops VirtualLateUpdate from raising E_ChangeText again next
-	/// frame for the same text.
+	/// frame for the same text. Without a font there are no glyphs to measure, so the rect keeps
+	/// its size.
 	/// </summary>
 	private void AvtoFormationSizeRect()
 	{
 		previewConstainText = text;
 		previewSizeFont = sizeFront;
-		SetSize(CalculateSizeFromString(guiStyle.fontSize, font));
+		if(font != null) SetSize(CalculateSizeFromString(guiStyle.fontSize, font));
 	}
 	/// <summary>
 	/// The width sums glyph widths and adds 20 px per space. The height is the tallest glyph,

@@ -3,11 +3,16 @@ using Xunit;
 
 public class GuiTests
 {
-    static T Element<T>(Rect rect, TypePivot pivot) where T : I_GUI
+    // Its fields are set before Awake, as a scene's are; left inactive, the test sets more and activates it.
+    static T Element<T>(Rect rect, TypePivot pivot, I_GUI parent = null, bool active = true) where T : I_GUI
     {
-        T gui = new GameObject(typeof(T).Name).AddComponent<T>();
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T gui = go.AddComponent<T>();
         gui.rect = rect;
         gui.typePivot = pivot;
+        gui.parent = parent;
+        go.SetActive(active);
         return gui;
     }
 
@@ -17,10 +22,13 @@ public class GuiTests
         Harness.Empty();
         I_GUI centre = Element<I_GUI>(new Rect(10, 0, 20, 10), TypePivot.middleCenter);
         I_GUI corner = Element<I_GUI>(new Rect(0, 0, 20, 10), TypePivot.bottomRight);
+        I_GUI free = Element<I_GUI>(new Rect(50, 25, 50, 25), TypePivot.free, corner);
         Harness.Wait(0.1f);
         // 1280x720: the base is 720x720, so 20% x 10% is 144 x 72 pixels.
         Assert.Equal(new Rect(640 - 72 + 72, 360 - 36, 144, 72), centre.resultRectPixel);
         Assert.Equal(new Rect(1280 - 144, 720 - 72, 144, 72), corner.resultRectPixel);
+        // A child's base is its parent's shorter side (72), counted once from the parent's corner.
+        Assert.Equal(new Rect(1280 - 144 + 36, 720 - 72 + 18, 36, 18), free.resultRectPixel);
     }
 
     [Fact]
@@ -83,6 +91,28 @@ public class GuiTests
         Harness.Wait(2.5f);
         Commands.Click(72, 36);
         Assert.False(elephant.window.enabled);
+    }
+
+    [Fact]
+    public void LabelFitsItsTextOnlyWhileEnabled_WithoutAFontItKeepsItsRect()
+    {
+        Harness.Empty();
+        I_GUI parent = Element<I_GUI>(new Rect(0, 0, 50, 50), TypePivot.topLeft);
+        I_GUI_Text label = Element<I_GUI_Text>(new Rect(0, 0, 1, 1), TypePivot.topLeft, parent, false);
+        label.font = new Font();
+        label.gameObject.SetActive(true);
+        Harness.Wait(0.1f);
+        Assert.NotEqual(1f, label.rect.width);
+        label.enabled = false;
+        label.SetSize(1, 1);
+        parent.rect.x = 10;
+        Harness.Wait(0.1f);
+        Assert.Equal(1f, label.rect.width);
+
+        I_GUI_Text fontless = Element<I_GUI_Text>(new Rect(0, 0, 30, 5), TypePivot.topLeft);
+        Harness.Wait(0.1f);
+        Assert.Equal(30f, fontless.rect.width);
+        Harness.NoErrors();
     }
 
     static System.Collections.IEnumerator Wait(GameObject group, System.Action done)
