@@ -283,13 +283,14 @@ public class I_GUI_Animation : MonoBehaviour
 	[ContextMenu ("PlayAnimateShow")]
 	public void PlayAnimateShow()
 	{
-		// isPlaying is set before the null check, so without gui_element Update would call
-		// CalculateAnimation on a null element.
+		// Without gui_element nothing plays, so Update never calls CalculateAnimation on a null
+		// element. A replay starts forwards, whatever leg a pingPong was on.
 		timePassed = mix = 0;
+		isUpDirection = true;
 		ChangeTimeAnimation(true);
+		if(gui_element == null) return;
 		// Playing starts only if at least one channel is enabled.
 		isPlaying = useAnimateMove || useAnimationScale || useAnimationRotate || useAnimationColor;
-		if(gui_element == null) return;
 
 		// Each enabled channel snaps the element to its start value right away, so the first frame
 		// does not flash the old pose.
@@ -316,9 +317,10 @@ public class I_GUI_Animation : MonoBehaviour
 	public void PlayAnimateHide()
 	{
 		timePassed = mix = 0;
+		isUpDirection = true;
 		ChangeTimeAnimation(false);
-		isPlaying = useAnimateMove || useAnimationScale || useAnimationRotate || useAnimationColor;
 		if(gui_element == null) return;
+		isPlaying = useAnimateMove || useAnimationScale || useAnimationRotate || useAnimationColor;
 		
 		if(useAnimateMove)
 		{

@@ -94,6 +94,29 @@ public class GuiTests
     }
 
     [Fact]
+    public void AnimationReplayedStartsForwards_WithoutAnElementNothingPlays()
+    {
+        Harness.Empty();
+        I_GUI gui = Element<I_GUI>(new Rect(0, 0, 20, 10), TypePivot.topLeft);
+        I_GUI_Animation animation = gui.gameObject.AddComponent<I_GUI_Animation>();
+        animation.useAnimationColor = true;
+        animation.typePlay = TypePlayGUIAnimation.pingPong;
+        animation.timeAnimation = 0.5f;
+        animation.PlayAnimateShow();
+        Harness.Wait(0.7f);
+        animation.PlayAnimateShow();
+        Harness.Wait(0.1f);
+        Assert.InRange(gui.color.a, 0f, 0.5f);
+
+        I_GUI_Animation alone = new GameObject("alone").AddComponent<I_GUI_Animation>();
+        alone.useAnimationColor = true;
+        alone.PlayAnimateShow();
+        Harness.Wait(0.1f);
+        Assert.False(alone.isPlaying);
+        Harness.NoErrors();
+    }
+
+    [Fact]
     public void LabelFitsItsTextOnlyWhileEnabled_WithoutAFontItKeepsItsRect()
     {
         Harness.Empty();
