@@ -30,12 +30,12 @@ public class I_GUI_ProgressBar : I_GUI_Texture
 	public float previewSize;
 
 	/// <summary>
-	/// Integer division, so a 300x200 texture gives 1 rather than 1.5; when width equals height the
-	/// result is (1,1).
+	/// The longer side over the shorter, so a 300x200 texture gives (1.5,1); when width equals
+	/// height the result is (1,1).
 	/// </summary>
 	Vector2 currentCoefficientProportion {get{
-			if (texture.width > texture.height) return new Vector2(texture.width/texture.height,1);
-			return new Vector2(1,texture.height/texture.width);}}
+			if (texture.width > texture.height) return new Vector2((float)texture.width/texture.height,1);
+			return new Vector2(1,(float)texture.height/texture.width);}}
 	
 	// midle methods
 	#region midle methods
@@ -144,7 +144,7 @@ public class I_GUI_ProgressBar : I_GUI_Texture
 		else if (typeDirectionMoveProgress == TypeDirectionMoveProgress.centrVertical)
 		{
 			resultRectPixel2 = new Rect(resultRectPixel.x,
-			                            resultRectPixel.y + resultSize.x*currentCoefficientProportion.x*DigMetods.Upend(coefficientProgress,1),
+			                            resultRectPixel.y + (resultRectPixel.height/2)*DigMetods.Upend(coefficientProgress,1),
 			                            resultSize.x*currentCoefficientProportion.x,
 			                            resultSize.y*currentCoefficientProportion.y*coefficientProgress);
 			rectUV_Up_Texture = new Rect (0,
@@ -173,7 +173,7 @@ public class I_GUI_ProgressBar : I_GUI_Texture
 	void ReCalculateRect ()
 	{
 		previewSize = size;
-		// Size is applied along the longer side, scaled by the texture's integer aspect ratio.
+		// Size is applied along the longer side, scaled by the texture's aspect ratio.
 		SetRect(new Rect(rect.x,rect.y,currentCoefficientProportion.x*size,currentCoefficientProportion.y*size));
 	}
 

@@ -72,7 +72,7 @@ public class I_GUI_ScrollView1 : I_GUI
 	void CalculateRectsElements ()
 	{
 		previewPositionScrollView = positionScrollView;
-		innerTexture.SetPosition(positionScrollView.x,positionScrollView.y);
+		innerTexture.SetPosition(rect.x + positionScrollView.x,rect.y + positionScrollView.y);
 		for (int i=0; i<elementsInView.Count; i++)
 		{
 			elementsInView[i].SetPosition(positionScrollView.x + startRectElementsInView[i].x,startRectElementsInView[i].y + positionScrollView.y);
@@ -92,7 +92,7 @@ public class I_GUI_ScrollView1 : I_GUI
 			if (Input.touches[0].phase == TouchPhase.Began) nowSpeedMove = Vector2.zero;
 			else if (Input.touches[0].phase == TouchPhase.Ended) nowSpeedMove.y -= Input.touches[0].deltaPosition.y * speedMoveScrollToch;
 		}
-		else if(Input.GetMouseButton(0) && resultRectPixel.Contains(new Vector2(Input.mousePosition.x,DigMetods.Upend(Input.mousePosition.y,Screen.height))))
+		else if((Input.GetMouseButton(0) || Input.GetMouseButtonUp(0)) && resultRectPixel.Contains(new Vector2(Input.mousePosition.x,DigMetods.Upend(Input.mousePosition.y,Screen.height))))
 		{
 			positionScrollView.x += deltaPositionMouse.x * speedMoveScrollMouse*scaleScreenCoefficient;
 			positionScrollView.y -= deltaPositionMouse.y * speedMoveScrollMouse*scaleScreenCoefficient;
@@ -141,12 +141,13 @@ public class I_GUI_ScrollView1 : I_GUI
 	[ContextMenu("GetElementFromChildren")]
 	void GetElementFromChildren ()
 	{
-		// Adds to the list without clearing it, so running it again adds the same elements twice;
-		// an object without I_GUI adds a null.
+		// The list is cleared first, so running it again does not add the same elements twice;
+		// an object without I_GUI is skipped.
+		elementsInView.Clear();
 		GameObject[] objects = DigMetods.GetAllObjectInChildrens(gameObject);
 		for (int i=0; i<objects.Length; i++)
 		{
-			elementsInView.Add(objects[i].GetComponent<I_GUI>());
+			if (objects[i].GetComponent<I_GUI>()) elementsInView.Add(objects[i].GetComponent<I_GUI>());
 		}
 	}
 }

@@ -138,6 +138,21 @@ public class GuiTests
         Harness.NoErrors();
     }
 
+    [Fact]
+    public void ProgressBarKeepsItsTexturesAspect_AVerticalCentreFillIsCentred()
+    {
+        Harness.Empty();
+        I_GUI_ProgressBar bar = Element<I_GUI_ProgressBar>(new Rect(0, 0, 10, 10), TypePivot.topLeft, null, false);
+        bar.texture = new Texture2D(96, 64) { name = "Back" };
+        bar.texture2 = new Texture2D(96, 64) { name = "Fill" };
+        bar.typeDirectionMoveProgress = I_GUI_ProgressBar.TypeDirectionMoveProgress.centrVertical;
+        bar.gameObject.SetActive(true);
+        Harness.Wait(0.1f);
+        // size 10 of 720 is 72 pixels high, and 1.5 times that wide; the half fill sits in the middle.
+        Assert.Contains("DrawTexture 0 0 108x72 [Back]", Harness.Screen());
+        Assert.Contains("DrawTextureWithTexCoords 0 18 108x36 [Fill]", Harness.Screen());
+    }
+
     static System.Collections.IEnumerator Wait(GameObject group, System.Action done)
     {
         yield return group.WaintEndGroupAnimation();

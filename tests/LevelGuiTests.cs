@@ -134,6 +134,12 @@ public class LevelGuiTests
         Step("ButtonWiki", 1.5f);
         Assert.Equal(0, Time.timeScale);
         Assert.NotNull(Harness.Find(StaticBaseInformation.i.monsters[0].baseDescription));
+        // The wheel scrolls the list up; its background scrolls with it and stays in its column.
+        Rect inner = Harness.Find("WikiListInner0").rect;
+        Commands.Execute("wheel -1", null);
+        Harness.Wait(1);
+        Assert.Equal(inner.x, Harness.Find("WikiListInner0").rect.x, 1);
+        Assert.True(Harness.Find("WikiListInner0").rect.y < inner.y);
         Step("WikiTabTowers");
         Step(StaticBaseInformation.i.towers[2].photo.name);
         Assert.NotNull(Harness.Find(StaticBaseInformation.i.towers[2].description));
