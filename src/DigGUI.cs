@@ -138,7 +138,7 @@ public class DigGUI
 	{
 		if(Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Began)
 		{
-			if(resultRect.Contains(Input.touches[0].position))
+			if(resultRect.Contains(new Vector2(Input.touches[0].position.x, DigMetods.Upend(Input.touches[0].position.y, Screen.height))))
 			{
 				isFirstPressedOnThis = true;
 			}
@@ -148,7 +148,7 @@ public class DigGUI
 		// ended outside leaves the flag set until a later touch ends inside.
 		if(Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Ended)
 		{
-			if(resultRect.Contains(Input.touches[0].position) && isFirstPressedOnThis)
+			if(resultRect.Contains(new Vector2(Input.touches[0].position.x, DigMetods.Upend(Input.touches[0].position.y, Screen.height))) && isFirstPressedOnThis)
 			{
 				isFirstPressedOnThis = false;
 				OnClikElement();
@@ -468,9 +468,10 @@ public class DigGUI
 			{
 				yield return new WaitForEndOfFrame();
 				float mix = (Time.realtimeSinceStartup - startTime) / timeAnim; 
-				// At each turn the direction flips and the timer restarts. Each leg therefore
-				// lasts timeAnim, and the element rests on an endpoint for one frame.
-				if(mix > 1) 
+				// With loop, at each turn the direction flips and the timer restarts. Each leg
+				// therefore lasts timeAnim, and the element rests on an endpoint for one frame.
+				// Without loop the single leg lands on the end position and the coroutine ends.
+				if(mix > 1 && loop) 
 				{
 					isUpDirection = !isUpDirection; 
 					startTime = Time.realtimeSinceStartup; 
@@ -485,6 +486,7 @@ public class DigGUI
 					element.rect.x = Mathf.SmoothStep(endPosition.x, startPosition.x, mix);
 					element.rect.y = Mathf.SmoothStep(endPosition.y, startPosition.y, mix);
 				}
+				if(mix > 1)break;
 			}
 		}
 		//проигрывает анимацию перемещения элемента, в двух точках взад и вперед
@@ -805,8 +807,8 @@ public class DigGUI
 					tex = GUI.skin.GetStyle(nameStyle).normal.background;
 				}
 			}
-			// Alpha blending is on, and 10 is passed as the image aspect.
-			if(tex != null) GUI.DrawTexture(resultRect, tex, scaleMode, true, 10.0F);
+			// Alpha blending is on, and 0 as the image aspect takes the texture's own.
+			if(tex != null) GUI.DrawTexture(resultRect, tex, scaleMode, true, 0F);
 			else Debug.Log("you must assign the texture in the inspector");
 		}
 	}
@@ -871,19 +873,19 @@ public class DigGUI
 			resultSize = (size/100f)*Size.baseSize;
 			if(BackTexture != null)
 			{
-				float koefficientSize = BackTexture.width / BackTexture.height;
+				float koefficientSize = (float)BackTexture.width / BackTexture.height;
 				Rect targetRect = new Rect(resultRect.x, resultRect.y,
 				                           koefficientSize * resultSize, 
 				                           resultSize);
-				coefficient = targetRect.width/targetRect.height / (BackTexture.width/BackTexture.height);
+				coefficient = targetRect.width/targetRect.height / koefficientSize;
 				
 				scaleRect = new Rect(0, 0, coefficient, 1);
 				GUI.DrawTextureWithTexCoords(targetRect, BackTexture, scaleRect);
 			}
 			if(texture != null)
 			{
-				float koefficientSizeWidth = texture.width / texture.height;
-				float koefficientSizeHeight = texture.height / texture.width;
+				float koefficientSizeWidth = (float)texture.width / texture.height;
+				float koefficientSizeHeight = (float)texture.height / texture.width;
 				Rect targetRect = new Rect();
 				if(typeDirectionMoveProgress == TypeDirectionMoveProgress.right)
 					targetRect = new Rect(resultRect.x, resultRect.y,
@@ -965,6 +967,7 @@ public class DigGUI
 				CharacterInfo quad = new CharacterInfo();
 				for(int i = 0; i < text.Length; i++)
 				{
+					if(styleText.font != null) styleText.font.GetCharacterInfo(text[i], out quad, styleText.fontSize);
 					sumQuad.width += quad.vert.width;
 					// Each space adds 20 px on top of the glyph advance.
 					if(text[i] == " ".ToCharArray()[0])sumQuad.width += 20;
@@ -1277,7 +1280,7 @@ public class DigGUI
 				content[i].resultRect.width = DigMetods.PercentToNumber(content[i].rect.width, resultRect.width);
 				content[i].resultRect.height = DigMetods.PercentToNumber(content[i].rect.height, resultRect.height);
 			}
-			if(Input.touches.Length > 0 && resultRect.Contains(Input.touches[0].position) && Input.touches[0].phase == TouchPhase.Moved)
+			if(Input.touches.Length > 0 && resultRect.Contains(new Vector2(Input.touches[0].position.x, DigMetods.Upend(Input.touches[0].position.y, Screen.height))) && Input.touches[0].phase == TouchPhase.Moved)
 			{
 				// Subtracting the finger delta moves the target against the drag. Touch Y grows
 				// upward while GUI Y grows downward, so the vertical sense is inverted relative to

@@ -16,6 +16,19 @@ public class GuiTests
         return gui;
     }
 
+    // Draws DigGUI elements, which are no components, in the frame's GUI pass.
+    class OnGui : MonoBehaviour
+    {
+        public System.Action draw;
+        void OnGUI() { draw(); }
+    }
+
+    static void Touch(float x, float y, TouchPhase phase, float deltaY = 0)
+    {
+        PlayerInput.touches = new[] { new Touch { position = new Vector2(x, 720 - y), deltaPosition = new Vector2(0, deltaY), phase = phase } };
+        Harness.Wait(0.02f);
+    }
+
     [Fact]
     public void PivotPlacesTheElementInPercentOfTheShorterSide()
     {
@@ -151,6 +164,53 @@ public class GuiTests
         // size 10 of 720 is 72 pixels high, and 1.5 times that wide; the half fill sits in the middle.
         Assert.Contains("DrawTexture 0 0 108x72 [Back]", Harness.Screen());
         Assert.Contains("DrawTextureWithTexCoords 0 18 108x36 [Fill]", Harness.Screen());
+    }
+
+    [Fact]
+    public void DigGuiTouchesHitWhereTheElementIsDrawn()
+    {
+        Harness.Empty();
+        // Near the top of the screen, where a touch, counted from the bottom, has a high y.
+        DigGUI.Button button = new DigGUI.Button();
+        button.rect = new Rect(0, 0, 20, 10);
+        button.AvtoUpdateResultRect();
+        int clicks = 0;
+        button.onClickDelegat += () => clicks++;
+        Touch(50, 30, TouchPhase.Began);
+        button.AvtoDetectedEvent();
+        Touch(50, 30, TouchPhase.Ended);
+        button.AvtoDetectedEvent();
+        Assert.Equal(1, clicks);
+
+        DigGUI.ScrollView view = new DigGUI.ScrollView();
+        view.rect = new Rect(0, 0, 50, 50);
+        view.viewRect = new Rect(0, 0, 200, 200);
+        view.nameStyleScrollView = "";
+        Touch(100, 100, TouchPhase.Moved, 10);
+        view.Begin();
+        view.End();
+        Assert.Equal(-10f, view.targetScrollPosition.y);
+    }
+
+    [Fact]
+    public void DigGuiBarKeepsItsTexturesAspect_TextFitsItsGlyphs()
+    {
+        Harness.Empty();
+        DigGUI.ProgressBar bar = new DigGUI.ProgressBar();
+        bar.BackTexture = new Texture2D(96, 64) { name = "Back" };
+        bar.texture = new Texture2D(96, 64) { name = "Fill" };
+        bar.typeDirectionMoveProgress = DigGUI.ProgressBar.TypeDirectionMoveProgress.down;
+        DigGUI.Text text = new DigGUI.Text();
+        text.text = "ab";
+        text.styleText = new GUIStyle();
+        text.styleText.font = new Font();
+        new GameObject("gui").AddComponent<OnGui>().draw = () => { bar.Draw(); text.Draw(); };
+        Harness.Wait(0.1f);
+        // size 10 of 720 is 72 pixels high; the back is 1.5 times as wide, the fill half of 72/1.5 down.
+        Assert.Contains("DrawTextureWithTexCoords 0 0 108x72 [Back]", Harness.Screen());
+        Assert.Contains("DrawTextureWithTexCoords 0 0 72x24 [Fill]", Harness.Screen());
+        // Font size 14 (20 per mille of 720): two glyphs 7 wide and 14 high.
+        Assert.Contains("Label 0 0 14x14 \"ab\"", Harness.Screen());
     }
 
     static System.Collections.IEnumerator Wait(GameObject group, System.Action done)
