@@ -94,10 +94,12 @@ public class I_GUI_Button : I_GUI
 	protected virtual void OnEnable()
 	{
 		AddButtonInActive(this);
+		VirtualOnEnable();
 	}
 	protected virtual void OnDisable()
 	{
 		RemoveButtonFromActive(this);
+		VirtualOnDisable();
 	}
 	protected virtual void OnDestroy()
 	{

@@ -85,6 +85,7 @@ public class I_GUI_Button_For_Mouse : I_GUI_Button
 	{
 		base.Start ();
 		previewTexture = targetTexture = my_Style.normalTexture;
+		lastStateStyle = (int)TypeStateGUIStyle.normal;
 	}
 
 	/// <summary>
@@ -156,28 +157,29 @@ public class I_GUI_Button_For_Mouse : I_GUI_Button
 
 	void SmoothingChangeState ()
 	{
-		// lerp passes 1 once the fade time is over; the two alpha-blended draws below still run
-		// after that, on top of the plain draw.
+		// lerp passes 1 once the fade time is over; then only the plain draw runs.
 		float lerp = (Time.realtimeSinceStartup - timeStartChangedState)/timeSmoothingState;
 		if (lerp > 1) 
 		{
 			if (my_Style.isAnimationTexture)GUI.DrawTextureWithTexCoords(resultRectPixel,my_Style.GetCurrentTexture(stateGUIStyle),my_Style.CurrentRect);
 			else GUI.DrawTexture(resultRectPixel,my_Style.GetCurrentTexture(stateGUIStyle));
+			return;
 		}
 		if (my_Style.isAnimationTexture)
 		{
-			GUI.color = new Color(color.r,color.g,color.b,1-lerp);
+			GUI.color = new Color(color.r,color.g,color.b,color.a*(1-lerp));
 			GUI.DrawTextureWithTexCoords(resultRectPixel,previewTexture,my_Style.CurrentRect);
-			GUI.color = new Color(color.r,color.g,color.b,lerp);
+			GUI.color = new Color(color.r,color.g,color.b,color.a*lerp);
 			GUI.DrawTextureWithTexCoords(resultRectPixel,targetTexture,my_Style.CurrentRect);
 		}
 		else
 		{
-			GUI.color = new Color(color.r,color.g,color.b,1-lerp);
+			GUI.color = new Color(color.r,color.g,color.b,color.a*(1-lerp));
 			GUI.DrawTexture(resultRectPixel,previewTexture);
-			GUI.color = new Color(color.r,color.g,color.b,lerp);
+			GUI.color = new Color(color.r,color.g,color.b,color.a*lerp);
 			GUI.DrawTexture(resultRectPixel,targetTexture);
 		}
+		GUI.color = color;
 	}
 
 

@@ -3,16 +3,16 @@ using Xunit;
 
 public class GuiTests
 {
-    // Its fields are set before Awake, as a scene's are; left inactive, the test sets more and activates it.
-    static T Element<T>(Rect rect, TypePivot pivot, I_GUI parent = null, bool active = true) where T : I_GUI
+    // Made inactive, so that its fields (styles, textures) are set before Awake and OnEnable.
+    static T Element<T>(Rect rect, TypePivot pivot, System.Action<T> setup = null) where T : I_GUI
     {
         GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
         T gui = go.AddComponent<T>();
         gui.rect = rect;
         gui.typePivot = pivot;
-        gui.parent = parent;
-        go.SetActive(active);
+        if (setup != null) setup(gui);
+        go.SetActive(true);
         return gui;
     }
 
@@ -35,7 +35,7 @@ public class GuiTests
         Harness.Empty();
         I_GUI centre = Element<I_GUI>(new Rect(10, 0, 20, 10), TypePivot.middleCenter);
         I_GUI corner = Element<I_GUI>(new Rect(0, 0, 20, 10), TypePivot.bottomRight);
-        I_GUI free = Element<I_GUI>(new Rect(50, 25, 50, 25), TypePivot.free, corner);
+        I_GUI free = Element<I_GUI>(new Rect(50, 25, 50, 25), TypePivot.free, g => g.parent = corner);
         Harness.Wait(0.1f);
         // 1280x720: the base is 720x720, so 20% x 10% is 144 x 72 pixels.
         Assert.Equal(new Rect(640 - 72 + 72, 360 - 36, 144, 72), centre.resultRectPixel);
@@ -61,6 +61,23 @@ public class GuiTests
     }
 
     [Fact]
+    public void AHalfTransparentMouseButtonFadesWithinItsAlpha()
+    {
+        Harness.Empty();
+        Element<I_GUI_Button_For_Mouse>(new Rect(0, 0, 20, 10), TypePivot.topLeft, b =>
+        {
+            b.my_Style = new I_GUI_Button_For_Mouse.Style { normalTexture = Scenes.Tex("Normal"), hoverTexture = Scenes.Tex("Hover") };
+            b.useSmoothingChangeState = true;
+            b.timeSmoothingState = 10;
+            b.color = new Color(1, 1, 1, 0.5f);
+        });
+        Harness.Wait(0.1f);
+        Commands.Click(50, 30);
+        Assert.NotNull(Harness.Find("Hover"));
+        Assert.All(GUIFrame.LastFrame, i => Assert.InRange(i.color.a, 0f, 0.5f));
+    }
+
+    [Fact]
     public void AnimationFadesInAndTheGroupWaitEnds()
     {
         Harness.Empty();
@@ -78,32 +95,6 @@ public class GuiTests
         Assert.False(animation.isPlaying);
         Assert.Equal(1f, gui.color.a);
         Assert.True(ended);
-    }
-
-    [Fact]
-    public void BuyElephant_OkClosesTheWindowReopenedBeforeTheAnswerIsReset()
-    {
-        Harness.Empty();
-        Rect place = new Rect(0, 0, 20, 10);
-        BuyElephant elephant = new GameObject("BuyElephant").AddComponent<BuyElephant>();
-        elephant.window = Element<I_GUI_Texture>(place, TypePivot.topLeft);
-        elephant.buttonOk = Element<I_GUI_Button>(place, TypePivot.topLeft);
-        elephant.buttonOk.transform.parent = elephant.window.transform;
-        elephant.buttonBuy = Element<I_GUI_Button>(place, TypePivot.topLeft);
-        I_GUI_ButtonTouch not = Element<I_GUI_ButtonTouch>(new Rect(40, 0, 20, 10), TypePivot.topLeft);
-        not.my_Style = new I_GUI_ButtonTouch.Style();
-        elephant.buttonNot = not;
-        elephant.windowMain = not.gameObject;
-        elephant.textField = Element<I_GUI_TextField>(place, TypePivot.topLeft);
-        elephant.textQwestion = Element<I_GUI_Text>(place, TypePivot.topLeft);
-        Harness.Wait(0.1f);
-        Commands.Click(360, 36);
-        Commands.Click(72, 36);
-        Assert.False(elephant.window.enabled);
-        Commands.Click(360, 36);
-        Harness.Wait(2.5f);
-        Commands.Click(72, 36);
-        Assert.False(elephant.window.enabled);
     }
 
     [Fact]
@@ -134,9 +125,7 @@ public class GuiTests
     {
         Harness.Empty();
         I_GUI parent = Element<I_GUI>(new Rect(0, 0, 50, 50), TypePivot.topLeft);
-        I_GUI_Text label = Element<I_GUI_Text>(new Rect(0, 0, 1, 1), TypePivot.topLeft, parent, false);
-        label.font = new Font();
-        label.gameObject.SetActive(true);
+        I_GUI_Text label = Element<I_GUI_Text>(new Rect(0, 0, 1, 1), TypePivot.topLeft, t => { t.parent = parent; t.font = new Font(); });
         Harness.Wait(0.1f);
         Assert.NotEqual(1f, label.rect.width);
         label.enabled = false;
@@ -155,11 +144,12 @@ public class GuiTests
     public void ProgressBarKeepsItsTexturesAspect_AVerticalCentreFillIsCentred()
     {
         Harness.Empty();
-        I_GUI_ProgressBar bar = Element<I_GUI_ProgressBar>(new Rect(0, 0, 10, 10), TypePivot.topLeft, null, false);
-        bar.texture = new Texture2D(96, 64) { name = "Back" };
-        bar.texture2 = new Texture2D(96, 64) { name = "Fill" };
-        bar.typeDirectionMoveProgress = I_GUI_ProgressBar.TypeDirectionMoveProgress.centrVertical;
-        bar.gameObject.SetActive(true);
+        Element<I_GUI_ProgressBar>(new Rect(0, 0, 10, 10), TypePivot.topLeft, b =>
+        {
+            b.texture = new Texture2D(96, 64) { name = "Back" };
+            b.texture2 = new Texture2D(96, 64) { name = "Fill" };
+            b.typeDirectionMoveProgress = I_GUI_ProgressBar.TypeDirectionMoveProgress.centrVertical;
+        });
         Harness.Wait(0.1f);
         // size 10 of 720 is 72 pixels high, and 1.5 times that wide; the half fill sits in the middle.
         Assert.Contains("DrawTexture 0 0 108x72 [Back]", Harness.Screen());
@@ -211,6 +201,32 @@ public class GuiTests
         Assert.Contains("DrawTextureWithTexCoords 0 0 72x24 [Fill]", Harness.Screen());
         // Font size 14 (20 per mille of 720): two glyphs 7 wide and 14 high.
         Assert.Contains("Label 0 0 14x14 \"ab\"", Harness.Screen());
+    }
+
+    [Fact]
+    public void BuyElephant_OkClosesTheWindowReopenedBeforeTheAnswerIsReset()
+    {
+        Harness.Empty();
+        Rect place = new Rect(0, 0, 20, 10);
+        BuyElephant elephant = new GameObject("BuyElephant").AddComponent<BuyElephant>();
+        elephant.window = Element<I_GUI_Texture>(place, TypePivot.topLeft);
+        elephant.buttonOk = Element<I_GUI_Button>(place, TypePivot.topLeft);
+        elephant.buttonOk.transform.parent = elephant.window.transform;
+        elephant.buttonBuy = Element<I_GUI_Button>(place, TypePivot.topLeft);
+        I_GUI_ButtonTouch not = Element<I_GUI_ButtonTouch>(new Rect(40, 0, 20, 10), TypePivot.topLeft);
+        not.my_Style = new I_GUI_ButtonTouch.Style();
+        elephant.buttonNot = not;
+        elephant.windowMain = not.gameObject;
+        elephant.textField = Element<I_GUI_TextField>(place, TypePivot.topLeft);
+        elephant.textQwestion = Element<I_GUI_Text>(place, TypePivot.topLeft);
+        Harness.Wait(0.1f);
+        Commands.Click(360, 36);
+        Commands.Click(72, 36);
+        Assert.False(elephant.window.enabled);
+        Commands.Click(360, 36);
+        Harness.Wait(2.5f);
+        Commands.Click(72, 36);
+        Assert.False(elephant.window.enabled);
     }
 
     static System.Collections.IEnumerator Wait(GameObject group, System.Action done)
