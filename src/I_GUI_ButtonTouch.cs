@@ -58,9 +58,7 @@ public class I_GUI_ButtonTouch : I_GUI_Button
 					result[i].height = 1f / uvTileY;
 					
 					float x = i % uvTileX;
-					// The row here is i / uvTileY. This only matches the actual grid row when
-					// uvTileX equals uvTileY or uvTileY is 1.
-					float y = i / uvTileY;
+					float y = i / uvTileX;
 					
 					result[i].x = x * result[i].width;
 					result[i].y = 1 - result[i].height - y * result[i].height;
@@ -81,15 +79,17 @@ public class I_GUI_ButtonTouch : I_GUI_Button
 	}
 
 	/// <summary>
-	/// These overrides do not call the base handlers, so the button is added to AllActiveButtons
-	/// only by Start and is not removed when disabled.
+	/// As the base handlers do, these keep the button in AllActiveButtons only while it is enabled
+	/// and active.
 	/// </summary>
 	protected override void OnEnable()
 	{
+		AddButtonInActive(this);
 		VirtualOnEnable();
 	}
 	protected override void OnDisable()
 	{
+		RemoveButtonFromActive(this);
 		VirtualOnDisable();
 	}
 
@@ -101,6 +101,7 @@ public class I_GUI_ButtonTouch : I_GUI_Button
 	{
 		base.VirtualAwake();
 		previewTexture = targetTexture = my_Style.normalTexture;
+		lastStateStyle = (int)TypeStateGUIStyle.normal;
 	}
 	
 	void OnGUI()
@@ -143,7 +144,7 @@ public class I_GUI_ButtonTouch : I_GUI_Button
 			previewTexture = my_Style.GetCurrentTexture(lastStateStyle);
 			targetTexture = my_Style.GetCurrentTexture(state);
 			
-			timeStartChangedState = Time.unscaledTime;
+			timeStartChangedState = Time.realtimeSinceStartup;
 			lastStateStyle = state;
 		}
 	}
@@ -166,8 +167,7 @@ public class I_GUI_ButtonTouch : I_GUI_Button
 
 	private void SmoothingChangeState()
 	{
-		// Elapsed time here comes from realtimeSinceStartup, while timeStartChangedState comes
-		// from unscaledTime. These clocks can differ, which shifts where the fade begins. A
+		// Elapsed time and timeStartChangedState both come from realtimeSinceStartup. A
 		// timeSmoothingState of 0 gives infinity, so the fade is skipped.
 		float mix = (Time.realtimeSinceStartup - timeStartChangedState) / timeSmoothingState;
 		if(mix > 1) //если уже закончили переход полностью чтобы не было лишних расчётов

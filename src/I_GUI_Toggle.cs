@@ -120,8 +120,8 @@ public class I_GUI_Toggle : I_GUI_Button
 				// The off texture wins whenever the button is unlocked-false or GUI-disabled, but
 				// only if one is assigned. Otherwise state falls through to pressed or normal.
 				if((this.onLock == false && my_Style.offTexture != null) || (this.onGUI == false && my_Style.offTexture != null)) return (int)TypeStateGUIStyle.off;
-				else if(isPressed == true && IsFrontButtonInPosition() && my_Style.activeTexture != null ) return (int)TypeStateGUIStyle.active2;
-				else if(this.my_Style.normalTexture != null) return (int)TypeStateGUIStyle.normal2;
+				else if(isPressed == true && IsFrontButtonInPosition() && my_Style.activeTexture2 != null ) return (int)TypeStateGUIStyle.active2;
+				else if(this.my_Style.normalTexture2 != null) return (int)TypeStateGUIStyle.normal2;
 				else return (int)TypeStateGUIStyle.normal;
 			}else
 			{
@@ -143,11 +143,13 @@ public class I_GUI_Toggle : I_GUI_Button
 
     protected override void OnEnable()
     {
+        AddButtonInActive(this);
         VirtualOnEnable();
     }
 
     protected override void OnDisable()
     {
+        RemoveButtonFromActive(this);
         VirtualOnDisable();
     }
 
@@ -186,6 +188,7 @@ public class I_GUI_Toggle : I_GUI_Button
     public override void VirtualAwake()
     {
         base.VirtualAwake();
+        lastStateStyle = (int)TypeStateGUIStyle.normal;
     }
 
     public override void VirtualDraw()
@@ -257,8 +260,6 @@ public class I_GUI_Toggle : I_GUI_Button
 		{
 			if(my_Style.isAnimationTexture)
 			{
-				// GUI.color is left at the last value set here, and later OnGUI drawing inherits
-				// it.
 				GUI.color = new Color(color.r, color.g, color.b, color.a * (1-lerpFactor));
 				GUI.DrawTextureWithTexCoords(resultRectPixel, previewTexture, my_Style.CurrentRect);
 				GUI.color = new Color(color.r, color.g, color.b, color.a * lerpFactor);
@@ -272,6 +273,7 @@ public class I_GUI_Toggle : I_GUI_Button
 				GUI.color = new Color(color.r, color.g, color.b, color.a * lerpFactor);
 				GUI.DrawTexture(resultRectPixel, targetTexture);
 			}
+			GUI.color = color;
 		}
 	}
 	

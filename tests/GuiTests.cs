@@ -61,6 +61,44 @@ public class GuiTests
     }
 
     [Fact]
+    public void ADeactivatedButtonOrToggleNoLongerCoversTheButtonBehind()
+    {
+        Harness.Empty();
+        I_GUI_Button back = Element<I_GUI_Button>(new Rect(0, 0, 20, 10), TypePivot.topLeft);
+        int clicks = 0;
+        back.E_Click += () => clicks++;
+        I_GUI front = Element<I_GUI_ButtonTouch>(new Rect(0, 0, 20, 10), TypePivot.topLeft, b => { b.depth = 0; b.my_Style = new I_GUI_ButtonTouch.Style(); });
+        I_GUI toggle = Element<I_GUI_Toggle>(new Rect(0, 0, 20, 10), TypePivot.topLeft, t => { t.depth = 0; t.my_Style = new I_GUI_Toggle.Style(); });
+        Harness.Wait(0.1f);
+        front.gameObject.SetActive(false);
+        toggle.gameObject.SetActive(false);
+        Commands.Click(50, 30);
+        Assert.Equal(1, clicks);
+        Harness.NoErrors();
+    }
+
+    [Fact]
+    public void AToggleThatIsOnFallsBackToItsFirstTexture()
+    {
+        Harness.Empty();
+        Element<I_GUI_Toggle>(new Rect(0, 0, 20, 10), TypePivot.topLeft, t => { t.my_Style = new I_GUI_Toggle.Style { normalTexture = Scenes.Tex("Normal") }; t.isToggleState = true; });
+        Harness.Wait(0.1f);
+        Assert.NotNull(Harness.Find("Normal"));
+    }
+
+    [Fact]
+    public void AnimatedButtonShowsOnlyFramesOfItsAtlas()
+    {
+        Harness.Empty();
+        I_GUI_ButtonTouch.Style style = new I_GUI_ButtonTouch.Style { uvTileX = 3, uvTileY = 2, framesPerSecond = 50 };
+        for (int frame = 0; frame < 12; frame++)
+        {
+            Assert.InRange(style.CurrentRect.y, 0f, 0.5f);
+            Harness.Wait(0.02f);
+        }
+    }
+
+    [Fact]
     public void AHalfTransparentMouseButtonFadesWithinItsAlpha()
     {
         Harness.Empty();
