@@ -21,15 +21,15 @@ public class I_GUI_HSlider : I_GUI_ProgressBar
 	{
 		base.VirtualDraw ();
 		value = GUI.HorizontalSlider(resultRectPixel,value,minValue,maxValue,new GUIStyle(),new GUIStyle());
-		// Equal to the normalized fraction only when minValue is 0; with the defaults 0..1, a
-		// value of 0.3 gives 0.3.
-		coefficientProgress = (minValue+value)/maxValue;
+		// The value's fraction of the range minValue..maxValue; with the defaults 0..1, a value of
+		// 0.3 gives 0.3.
+		coefficientProgress = (value-minValue)/(maxValue-minValue);
 
 		// Centres the thumb on the filled edge, then clamps it inside the margins in borderXMAx,
 		// given in percent of the base size.
 		Vector2 newPositionThumb = new Vector2(resultPositionPixel.x + resultSizePixel.x * coefficientProgress - thumb.resultSizePixel.x/2,resultPositionPixel.y);
 		float minThumb = resultPositionPixel.x + DigMetods.PercentToNumber(borderXMAx.x,baseSize.x);
-		float maxThumb = resultPositionPixel.x + resultSizePixel.x - DigMetods.PercentToNumber(borderXMAx.y,baseSize.y);
+		float maxThumb = resultPositionPixel.x + resultSizePixel.x - DigMetods.PercentToNumber(borderXMAx.y,baseSize.x);
 		newPositionThumb.x = Mathf.Clamp(newPositionThumb.x,minThumb,maxThumb);
 
 		thumb.SetPositionPixel(newPositionThumb);

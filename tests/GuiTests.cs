@@ -87,6 +87,22 @@ public class GuiTests
     }
 
     [Fact]
+    public void SliderFillIsTheValuesShareOfItsRange()
+    {
+        Harness.Empty();
+        I_GUI_HSlider slider = Element<I_GUI_HSlider>(new Rect(0, 0, 40, 5), TypePivot.topLeft, s =>
+        {
+            s.texture = s.texture2 = Scenes.Tex("Slider");
+            s.thumb = Element<I_GUI_Button>(new Rect(0, 0, 3, 6), TypePivot.topLeft);
+            s.minValue = 1;
+            s.maxValue = 3;
+            s.value = 2;
+        });
+        Harness.Wait(0.1f);
+        Assert.Equal(0.5f, slider.coefficientProgress, 3);
+    }
+
+    [Fact]
     public void AnimatedButtonShowsOnlyFramesOfItsAtlas()
     {
         Harness.Empty();
