@@ -110,6 +110,7 @@ public static partial class Scenes
         shop.TextFieldForConvet.text = string.Empty;
         shop.TextFieldForConvet.maxCharCount = 6;
         shop.TextFieldForConvet.passiveTexture = Tex("ConvertField");
+        shop.TextFieldForConvet.useCoustom = true;
         shop.textResultEnergy = ShopHidden(Text("ConvertResult", convert.descriptionGroup.transform, null, new Rect(135, 70, 30, 8), string.Empty));
         shop.textResultEnergy.avtoSizeRect = false;
         notOnMap.Add(convert.button);

@@ -21,9 +21,9 @@ public class I_GUI_TextField : I_GUI
 	
 	/// <summary>
 	/// Only digit characters are kept before conversion, so "a12b" gives 12 and text with no digits
-	/// gives 0. A long digit string can exceed the Int32 range and throw.
+	/// gives 0. A digit string past the Int32 range gives int.MaxValue.
 	/// </summary>
-	public int textToInt{get{if(text.Length > 0 && text.FilterChars() != string.Empty)return System.Convert.ToInt32(text.FilterChars()); else return 0;}}
+	public int textToInt{get{if(text.Length > 0 && text.FilterChars() != string.Empty)return (int)System.Math.Min(double.Parse(text.FilterChars()), int.MaxValue); else return 0;}}
 	protected void OnGUI()
 	{		
 		VirtualDraw ();
@@ -42,7 +42,7 @@ public class I_GUI_TextField : I_GUI
 		if(isCutRect) rectInclusion = new Rect(0,0, resultSizePixel.x, resultSizePixel.y);
 		else rectInclusion = resultRectPixel;
 		
-		if(useCoustom)
+		if(!useCoustom)
 		{
 			if(isPasswordField)
 			{
