@@ -154,6 +154,16 @@ public class BuildingArea : MonoBehaviour {
     }
     static bool isShowContent = false;
 
+    void OnDestroy() {
+        // The handlers are subscribed in Start. The null check covers OpenLockManeger being gone
+        // first at teardown.
+        if(OpenLockManeger.i != null) {
+            OpenLockManeger.i.ChangeLockedTower -= GetInformFromSBI;
+            OpenLockManeger.i.ChangeLockedTower -= loadLockedStateUpGrade;
+            OpenLockManeger.i.ChangeLockedTower -= TestOnNewContent;
+        }
+    }
+
 
     // Update is called once per frame
     void Update() {
@@ -373,6 +383,7 @@ public class BuildingArea : MonoBehaviour {
         I_GUI_Button.RemoveButtonFromActive(buttonUpGrade);
         I_GUI_Button.RemoveButtonFromActive(buttonSell);
         I_GUI_Button.RemoveButtonFromActive(buttonSellFull);
+        TypeContextMenu typeMenuShown = typeContextMenu;
         typeAnimationPOD = TypeAnimationPOD.hide;
         radiusComponent.enabled = false;
 
@@ -394,16 +405,16 @@ public class BuildingArea : MonoBehaviour {
             }
         }
 
-        // typeContextMenu is read again after the wait, so it reflects any build or sale made
-        // meanwhile.
+        // The buttons are switched off by the menu that was shown, even if a build or sale has
+        // changed the spot meanwhile.
         yield return new WaitForSeconds(contexMenu.GuiAnimation.timeAnimation);
 
-        if (typeContextMenu == TypeContextMenu.baseType) {
+        if (typeMenuShown == TypeContextMenu.baseType) {
             foreach (var tower in towers) {
                 tower.button.currentEnable = false;
             }
         } else {
-            if (typeContextMenu == TypeContextMenu.upGrade) {
+            if (typeMenuShown == TypeContextMenu.upGrade) {
                 buttonUpGrade.currentEnable = false;
                 buttonSell.currentEnable = false;
                 buttonUpGrade.isToggleState = false;
@@ -442,7 +453,7 @@ public class BuildingArea : MonoBehaviour {
                 buttonUpGrade.GuiAnimation.PlayAnimateShow();
                 buttonSell.GuiAnimation.PlayAnimateShow();
             } else {
-                radiusComponent.orthographicSize = StaticBaseInformation.i.towers[towers[toolBar.nowActiveElement].upGradeTowers[indexUpGradeNow].idTowerIn_SBI].distanceAttack;
+                radiusComponent.orthographicSize = StaticBaseInformation.i.towers[towers[indexNowTowerStay].upGradeTowers[indexUpGradeNow].idTowerIn_SBI].distanceAttack;
                 buttonSellFull.currentEnable = true;
                 buttonSellFull.GuiAnimation.PlayAnimateShow();
             }

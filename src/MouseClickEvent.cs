@@ -44,6 +44,7 @@ public class MouseClickEvent : MonoBehaviour
         if (Input.GetMouseButtonDown(0) || (Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Began))
         {
 
+            indexPodWasPressed = -1;
             if (Physics.Raycast(ray, out hit, Mathf.Infinity, targetMask))
             {
                 // FindIndexPod gives -1 when the collider has no BuildingArea or the spot is not

@@ -23,6 +23,7 @@ public class LevelTests
         ToLevel1();
         int energy = Money.i._availableResource;
         Vector2 pad = ObjectAt("Pad 1");
+        Commands.Drag(pad.x, pad.y, 640, 600);
         Commands.Drag(640, 600, pad.x, pad.y);
         Harness.Wait(0.5f);
         Assert.Null(Harness.Find("PadMenuBuild"));
@@ -60,6 +61,7 @@ public class LevelTests
         int energy = Money.i._availableResource;
         Build("Pad 2", "Tower Archer");
         ClickObject("Pad 2");
+        Assert.DoesNotContain("[Tower Archer]", Harness.Screen());
         Choose("Sell", 0.5f);
         Assert.Null(GameObject.Find("Archer(Clone)"));
         Assert.Equal(energy - 40 + 13, Money.i._availableResource);
