@@ -153,7 +153,7 @@ public class DamageReceiver : MonoBehaviour
 			{
 				GameObject newFX = Instantiate(prefabFXBurningStart, pointGuiHp.transform.position, pointGuiHp.transform.rotation) as GameObject;
 				newFX.transform.parent = transform;
-				newFX.transform.position = Vector3.zero;
+				newFX.transform.localPosition = Vector3.zero;
 			}
 			isBurning = true;
 			damageBurning = damage;

@@ -162,6 +162,7 @@ public class PropertySkill : MonoBehaviour
 		if(radiusModify > 0)
 			listTarget.AddRange(GameObject.FindGameObjectsWithTag(targetTag.ToString()));
 		else
+		if(target != null)
 			listTarget = new List<GameObject>(1){target};
 
 		float percentTarget = 1;//процент воздействия
@@ -193,18 +194,19 @@ public class PropertySkill : MonoBehaviour
 					                           typeElement);
 
 				damagePercent2 = (damageBurningModify * percentTarget);
+				bool isUseBurning = timeBurningModify > 0 && damageReceiver && DigMetods.RandomUse((int)percentUseBurning);
 		
-				if (isDamageInPercent && timeBurningModify > 0 && damageReceiver)
+				if (isDamageInPercent && isUseBurning)
 				{
 					damageReceiver.ApplyBurning(timeBurningModify, damagePercent2.PercentToNumber(damageReceiver.startHP));
 				}
 				else
-				if (timeBurningModify > 0 && damageReceiver)
+				if (isUseBurning)
 				{
 						damageReceiver.ApplyBurning(timeBurningModify, damagePercent2);
 				}
 
-				if(timeLowProtectModify > 0 && damageReceiver)
+				if(timeLowProtectModify > 0 && damageReceiver && DigMetods.RandomUse((int)percentUseLowProtectModify))
 				{
 					damageReceiver.ApplyLoweringProtection(timeLowProtectModify * percentTarget, powerLowProtectModify * percentTarget);
 				}

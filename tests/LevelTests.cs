@@ -192,6 +192,7 @@ public class LevelTests
         Assert.True(shaken);
         Assert.True(hp - receiver.HP > 40f);
         Assert.True(receiver.isBurning);
+        Assert.True(Vector3.Distance(receiver.transform.position, GameObject.Find("FX Burning(Clone)").transform.position) < 0.01f);
         Harness.Wait(2);
         Assert.True(Camera.main.transform.localPosition.magnitude < 0.05f);
         Harness.NoErrors();
@@ -332,5 +333,23 @@ public class LevelTests
         Assert.True(first == null);
         Assert.Equal(30f, second.HP);
         Assert.Null(GameObject.Find("Bolt(Clone)"));
+    }
+
+    [Fact]
+    public void Skill_BurnsAndLowersDefenceByItsChance_AZeroRadiusOneWithNoTargetHitsNothing()
+    {
+        ToLevel1();
+        DamageReceiver golem = Spawn(2, PositionOf("pointMarsrut - 0"));
+        // A skill with its default burning and lowered defence, each at a chance of 0, that fires every second.
+        PropertySkill skill = new GameObject("Skill").AddComponent<PropertySkill>();
+        skill.radius = 0f;
+        skill.speedAttack = 1f;
+        Harness.Wait(0.1f);
+        skill.target = golem.gameObject;
+        Harness.Wait(1.1f);
+        Assert.True(golem.HP < 200f);
+        Assert.False(golem.isBurning);
+        Assert.Equal(50f, golem.precentDefence);
+        Harness.NoErrors();
     }
 }
