@@ -27,14 +27,21 @@ public class I_Projectile : MonoBehaviour
 	public List<GameObject> listAffectedTargets = new List<GameObject>(); 
 
 	/// <summary>
-	/// target must be set through SetTarget before Start, because the distance is read from it
-	/// before the null check.
+	/// With no target set through SetTarget, or with it already destroyed, the nearest enemy is
+	/// taken; with none, Update destroys the projectile.
 	/// </summary>
 	void Start()
 	{
 		// maxCountTargets keeps the first hop count so later hops can scale the effect by the hops
 		// left.
 		maxCountTargets = countTargets;
+		if(target == null)
+		{
+			target = FindNearestTarget(target);
+
+		}
+		if(target == null)
+			return;
 		startDistance = Vector2.Distance(transform.position.ToXZVector2(), target.transform.position.ToXZVector2());
 		timeMoveProjectile = startDistance / speedMove;
 		startHeight = transform.position.y;
@@ -43,12 +50,6 @@ public class I_Projectile : MonoBehaviour
 		parobolicCurve = new AnimationCurve();
 		parobolicCurve.AddKey(new Keyframe(0,1));
 		parobolicCurve.AddKey(new Keyframe(1,-1));
-
-		if(target == null)
-		{
-			target = FindNearestTarget(target);
-
-		}
 
 	}
 
@@ -85,6 +86,7 @@ public class I_Projectile : MonoBehaviour
 				if(nowTimeInFlight >= 0.95f)
 				{
 					ApplyDo();   
+					return;
 				}
 			}
 
@@ -115,10 +117,6 @@ public class I_Projectile : MonoBehaviour
 	{
 		if(countTargets > 1)
 		{
-			startDistance = Vector2.Distance(transform.position.ToXZVector2(), target.transform.position.ToXZVector2());
-			timeMoveProjectile = startDistance / speedMove;
-			startHeight = transform.position.y;
-
 			PropertySkill[] arrImpact = GetComponentsInChildren<PropertySkill>();
 			foreach (PropertySkill curImpact in arrImpact)
             {
@@ -128,6 +126,11 @@ public class I_Projectile : MonoBehaviour
             }
 			countTargets --;
 			target = FindNearestTarget(target);
+			if(target == null)
+				return;
+			startDistance = Vector2.Distance(transform.position.ToXZVector2(), target.transform.position.ToXZVector2());
+			timeMoveProjectile = startDistance / speedMove;
+			startHeight = transform.position.y;
 
 		}
 		else

@@ -352,4 +352,30 @@ public class LevelTests
         Assert.Equal(50f, golem.precentDefence);
         Harness.NoErrors();
     }
+
+    static void ShootParabolicArrow(DamageReceiver target)
+    {
+        GameObject arrow = StaticBaseInformation.i.towers[0].prefabTower.GetComponent<AI_Tower>().projectile;
+        var made = (GameObject)Object.Instantiate(arrow, PositionOf("Pad 1") + new Vector3(0f, 4f, 0f), Quaternion.identity);
+        I_Projectile projectile = made.GetComponent<I_Projectile>();
+        projectile.isParabolicMovement = true;
+        projectile.countTargets = 2;
+        projectile.SetTarget(target.gameObject);
+        Harness.Wait(3);
+    }
+
+    [Fact]
+    public void ParabolicArrow_HopsToTheNextMonsterInReach_WithNoneThereItEnds()
+    {
+        ToLevel1();
+        DamageReceiver goblin = Spawn(0, PositionOf("pointMarsrut - 0"));
+        ShootParabolicArrow(goblin);
+        Assert.Equal(60f, goblin.HP);
+        Assert.Null(GameObject.Find("Arrow(Clone)"));
+        DamageReceiver second = Spawn(0, goblin.transform.position + new Vector3(8f, 0f, 0f));
+        ShootParabolicArrow(goblin);
+        Assert.Equal(40f, goblin.HP);
+        Assert.Equal(60f, second.HP);
+        Harness.NoErrors();
+    }
 }
