@@ -147,10 +147,10 @@ public class GroupSpawns
 {
     public List<SpawnSystem> spawnsInGroup = new List<SpawnSystem>();
     /// <summary>
-    /// This initializer reads the singleton, so FormationQueueSpawns.i must already be set when a
-    /// group is constructed.
+    /// One flag per spawner of FormationQueueSpawns.i; a group constructed before it is set (while
+    /// the scene loads) starts with none and takes its flags from the scene.
     /// </summary>
-    public bool[] SpawnsOnOrOff = new bool[FormationQueueSpawns.i.SpawnsInScene.Count];
+    public bool[] SpawnsOnOrOff = new bool[FormationQueueSpawns.i != null ? FormationQueueSpawns.i.SpawnsInScene.Count : 0];
 
     // return “true”, if all spawns in group contains spawned monsters
     public bool IsSpawnsFinished()

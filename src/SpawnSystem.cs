@@ -85,7 +85,7 @@ public class SpawnSystem : MonoBehaviour
 
 	void Update () 
 	{
-		if (isSpawning && PauseManager.time > valueDelayTime + timeLastSpawn) 
+		if (isSpawning && PauseManager.time > timeDelaySpawn + timeLastSpawn) 
 		{
 			SpawnMonster();
 		}

@@ -21,8 +21,8 @@ public class WaveMonsters {
 
 
     /// <summary>
-    /// Picks random monster indices until their summed power reaches countPowerAttack. If every
-    /// allowed monster has power 0 or above the monsters count, the loop never ends.
+    /// Picks random monster indices until their summed power reaches countPowerAttack. With no
+    /// allowed monster of the base list that has power, nothing is picked.
     /// </summary>
     public void Formation ()
     {
@@ -55,13 +55,14 @@ public class WaveMonsters {
     }
 
     /// <summary>
-    /// Returns true when at least one monster is allowed; an empty array gives false.
+    /// Returns true when at least one monster of the base list with power is allowed; an empty
+    /// array gives false.
     /// </summary>
     bool TestVoidAvailableMonster ()
     {
-        foreach(bool bol in availableMonsters)
+        for(int num = 0; num < availableMonsters.Length && num < StaticBaseInformation.i.monsters.Count; num++)
         {
-            if(bol)
+            if(availableMonsters[num] && StaticBaseInformation.i.monsters[num].power > 0)
                 return true;
         }
 

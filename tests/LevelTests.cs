@@ -378,4 +378,19 @@ public class LevelTests
         Assert.Equal(60f, second.HP);
         Harness.NoErrors();
     }
+
+    [Fact]
+    public void OlderSpawner_WithoutTheFixedDelay_SpacesMonstersByTheirPower()
+    {
+        ToLevel1();
+        new GameObject("Queue").AddComponent<FormationQueueSpawns>().enabled = false;
+        SpawnSystem spawn = new GameObject("Spawner").AddComponent<SpawnSystem>();
+        spawn.waves[0] = new WaveMonsters { countPowerAttack = 1000, availableMonsters = new[] { true } };
+        spawn.delayTime = false;
+        spawn.difficult = 0.25f;
+        spawn.BeginSpawnMonster();
+        // Goblins of power 240 on some 100 energy at difficulty 0.25 come about 5 s apart, not every second.
+        Harness.Wait(3);
+        Assert.Equal(1, spawn.indexNextMonsterSpawn);
+    }
 }
