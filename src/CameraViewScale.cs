@@ -47,8 +47,6 @@ public class CameraViewScale : MonoBehaviour
         {
             // On narrower screens the full width is kept and the top and bottom are cut off, e.g.
             // 1024x768 gives 1024x640 at y 64.
-            float tKoef = currentrect.width / currentrect.height;
-            float cKoef = scaleProportion.x - tKoef;
             HOut = currentrect.width / scaleProportion.x;
             WOut = currentrect.width;
         }
