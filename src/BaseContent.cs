@@ -315,9 +315,7 @@ public class BaseContent : MonoBehaviour
 
         MouseClickEvent.i.enabled = false;
 
-        IEnumerator ie = GameMenu.i.HideGameGUI();
-
-        StartCoroutine(ie);
+        StartCoroutine(GameMenu.i.HideGameGUI());
         yield return StartCoroutine(I_GUI_Animation.WaintEndGroupAnimation(GameMenu.i.gameObject));
 
         SwitchTab();

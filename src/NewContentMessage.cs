@@ -57,7 +57,7 @@ public class NewContentMessage : MonoBehaviour
 			
 			// The index must be valid in both lists for its type. A type outside these three keeps
 			// the default photo, group and text.
-			if((int)type == (int)EnumTypeContent.monster)
+			if(type == EnumTypeContent.monster)
 			{
 				groupParametrs = BaseContent.i.listDescriptionMonsters[indexElement];
 				photo = StaticBaseInformation.i.monsters[indexElement].photo;

@@ -463,7 +463,7 @@ public class TrainingGUI : MonoBehaviour
     /// </summary>
     void ChangeEnabledPOD(bool newState)
     {
-        BuildingArea[] pods = FindObjectsOfType<BuildingArea>() as BuildingArea[];
+        BuildingArea[] pods = FindObjectsOfType<BuildingArea>();
         for (int i = 0; i < pods.Length; i++)
         {
             pods[i].enabled = newState;
