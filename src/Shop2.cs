@@ -289,9 +289,9 @@ public class Shop2 : MonoBehaviour
         {
             textDescription.sizeFront = donateDescriptionFontSize;
             // SplitByNumbers must return at least two parts for the description, or indexing
-            // temp[1] throws.
-            var temp = DigMetods.SplitByNumbers(buttonsDonatePack[indexSelectionElement].description);
-            textDescription.text = string.Format(donatDescriptionFormat, temp[0], temp[1]);
+            // parts[1] throws.
+            var parts = DigMetods.SplitByNumbers(buttonsDonatePack[indexSelectionElement].description);
+            textDescription.text = string.Format(donatDescriptionFormat, parts[0], parts[1]);
 
             // A click changes the index after the previews were synced above, so SwitchContent
             // picks it up on the next frame. If several buttons report a click, the last one wins.
@@ -833,8 +833,8 @@ public class ElementShop {
 
     public int              countDonateMoney;
     public int              countGameMoney;
-    public ElementShop(string op1)
+    public ElementShop(string name)
     {
-        this.name = op1;
+        this.name = name;
     }
 }

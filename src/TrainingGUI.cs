@@ -488,8 +488,8 @@ public class TrainingGUI : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(0.5f);
-            GameObject[] mobs = GameObject.FindGameObjectsWithTag("I_Tower");
-            this.countTowers = mobs.Length;
+            GameObject[] towers = GameObject.FindGameObjectsWithTag("I_Tower");
+            this.countTowers = towers.Length;
         }
     }
 
