@@ -210,12 +210,12 @@ public class Shop2 : MonoBehaviour
 
     void ApplyPrice(string id, string price)
     {
-        ElementShop ttt = FindProductById(id);
+        ElementShop owner = FindProductById(id);
         // Ids that no list owns are ignored.
-        if (ttt != null)
+        if (owner != null)
         {
-            TestConsole.i.Add(string.Format("найден владелец id - {0}, имя = {1} , type = {2}", ttt.IDProduct, ttt.name, ttt.type.ToString()));
-            ttt.textPriceReal.text = string.Format(StringsForTranslate.i.price, price);
+            TestConsole.i.Add(string.Format("найден владелец id - {0}, имя = {1} , type = {2}", owner.IDProduct, owner.name, owner.type.ToString()));
+            owner.textPriceReal.text = string.Format(StringsForTranslate.i.price, price);
         }
     }
     /// <summary>
