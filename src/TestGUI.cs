@@ -7,7 +7,7 @@ public class TestGUI : MonoBehaviour
 	public Rect rectUV;
 	public Texture2D texture;
 
-	public I_GUI_Button but;
+	public I_GUI_Button button;
 
 	void Start () 
 	{
@@ -16,7 +16,7 @@ public class TestGUI : MonoBehaviour
 
 	void Update () 
 	{
-		if(but.isClickButton())
+		if(button.isClickButton())
 		{
 			Debug.Log ("click");		
 		}

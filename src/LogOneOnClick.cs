@@ -2,9 +2,9 @@ using UnityEngine;
 
 
 
-public class _1 : MonoBehaviour {
+public class LogOneOnClick : MonoBehaviour {
 	
-	public I_GUI_Button b;
+	public I_GUI_Button button;
 
 	void Start () {
 		
@@ -12,7 +12,7 @@ public class _1 : MonoBehaviour {
 	
 	void Update () {
 		// Logs once for each frame in which the button reports a click.
-		if(b.isClickButton())
+		if(button.isClickButton())
 		{
 			Debug.Log("1");
 		}
