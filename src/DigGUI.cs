@@ -333,8 +333,6 @@ public class DigGUI
 			
 			resultPosition = new Vector2(resultPosition.x 	+ layoutArea.x,
   							  		resultPosition.y + layoutArea.y);
-			resultPosition = new Vector2((resultPosition.x),
-							  		(resultPosition.y));
 			
 			return new Rect(resultPosition.x,resultPosition.y,targetRect.width,targetRect.height);
 		}

@@ -340,8 +340,7 @@ public class I_GUI : MonoBehaviour {
             // rect.x and rect.y are percentages of baseSize: x=10 on a 1080 base gives 108 pixels.
             testresult_pos = new Vector2(rect.x / 100f * baseSize.x, rect.y / 100f * baseSize.y);
 
-			Vector2 newRectPos = new Vector2(0,0);
-			newRectPos = testresult_pos;
+			Vector2 newRectPos = testresult_pos;
 			
 			// Final position = percent offset + pivot anchor in the area + shift to align the
 			// element's own edge + parent offset.

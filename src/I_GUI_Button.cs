@@ -31,8 +31,7 @@ public class I_GUI_Button : I_GUI
 	{
 		currentTouchPosition = new Vector2(Input.mousePosition.x, DigMetods.Upend(Input.mousePosition.y, Screen.height));
 		DetectClickDown();
-		bool result = DetectClickAsButton();
-		return result;
+		return DetectClickAsButton();
 	}
 	
 	public bool isPressed
@@ -60,7 +59,7 @@ public class I_GUI_Button : I_GUI
 	{
 		get
 		{
-			currentTouchPosition = new Vector2(Input.mousePosition.x, DigMetods.Upend(Input.mousePosition.y, (float)Screen.height));
+			currentTouchPosition = new Vector2(Input.mousePosition.x, DigMetods.Upend(Input.mousePosition.y, Screen.height));
 			return currentRectElement.Contains(currentTouchPosition);
 		}
 	}

@@ -77,7 +77,7 @@ public class I_GUI_Text : I_GUI
 		guiStyle = new GUIStyle();
 		// Font size scales with the base width: a 1000-pixel-wide base at sizeFront 20 gives 20
 		// px, a 2000-pixel base gives 40 px.
-		guiStyle.fontSize = (int)((float)baseSize.x / 1000 * sizeFront);
+		guiStyle.fontSize = (int)(baseSize.x / 1000 * sizeFront);
 		guiStyle.alignment = pivotTextPosition;
 		guiStyle.normal.textColor = color;
 		guiStyle.font = font;
@@ -91,7 +91,7 @@ public class I_GUI_Text : I_GUI
 	{
 		base.VirtualUpdate ();
 		guiStyle = new GUIStyle();
-		guiStyle.fontSize = (int)((float)baseSize.x / 1000 * sizeFront);
+		guiStyle.fontSize = (int)(baseSize.x / 1000 * sizeFront);
 		guiStyle.alignment = pivotTextPosition;
 		guiStyle.normal.textColor = color;
 		guiStyle.font = font;

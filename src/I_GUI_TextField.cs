@@ -82,7 +82,7 @@ public class I_GUI_TextField : I_GUI
 		guiStyle.normal.background = passiveTexture;
 		guiStyle.hover.background = activeTexture;
 		// This uses the same width-relative font scaling as I_GUI_Text.
-		guiStyle.fontSize = (int)((float)baseSize.x / 1000 * sizeFront);
+		guiStyle.fontSize = (int)(baseSize.x / 1000 * sizeFront);
 		
 		guiStyle.normal.textColor = color;
 		guiStyle.hover.textColor = color;

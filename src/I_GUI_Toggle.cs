@@ -120,14 +120,14 @@ public class I_GUI_Toggle : I_GUI_Button
 				// The off texture wins whenever the button is unlocked-false or GUI-disabled, but
 				// only if one is assigned. Otherwise state falls through to pressed or normal.
 				if((this.onLock == false && my_Style.offTexture != null) || (this.onGUI == false && my_Style.offTexture != null)) return (int)TypeStateGUIStyle.off;
-				else if(isPressed == true && IsFrontButtonInPosition() && my_Style.activeTexture2 != null ) return (int)TypeStateGUIStyle.active2;
+				else if(isPressed && IsFrontButtonInPosition() && my_Style.activeTexture2 != null ) return (int)TypeStateGUIStyle.active2;
 				else if(this.my_Style.normalTexture2 != null) return (int)TypeStateGUIStyle.normal2;
 				else return (int)TypeStateGUIStyle.normal;
 			}else
 			{
 				if((onLock == false && my_Style.offTexture != null) || (onGUI == false && my_Style.offTexture != null))return (int)TypeStateGUIStyle.off;
 				else
-				if(isPressed == true && IsFrontButtonInPosition() && my_Style.activeTexture != null ) return (int)TypeStateGUIStyle.active;
+				if(isPressed && IsFrontButtonInPosition() && my_Style.activeTexture != null ) return (int)TypeStateGUIStyle.active;
 				else if(my_Style.normalTexture != null) return (int)TypeStateGUIStyle.normal;
 				else return (int)TypeStateGUIStyle.normal;
 				
