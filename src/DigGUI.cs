@@ -343,27 +343,27 @@ public class DigGUI
 			Rect topLeftRect = new Rect(0,0,0,0);
 			// One slot per rect, so Mathf.Max sees exactly the cross-axis sizes. For an empty
 			// array the result is a zero-size Rect.
-			float[] maxWidthHeightInk = new float[rects.Length];
-			int ik = -1;
+			float[] crossSizes = new float[rects.Length];
+			int index = -1;
 			if(isHorisontalGroup)
 			{
 				foreach(var rect in rects)
 				{
-					++ik;
+					++index;
 					topLeftRect.width += rect.width;
-					maxWidthHeightInk[ik] = rect.height;
+					crossSizes[index] = rect.height;
 				}
-				topLeftRect.height = Mathf.Max(maxWidthHeightInk);
+				topLeftRect.height = Mathf.Max(crossSizes);
 			}
 			else
 			{
 				foreach(var rect in rects)
 				{
-					++ik;
+					++index;
 					topLeftRect.height += rect.height;
-					maxWidthHeightInk[ik] = rect.width;
+					crossSizes[index] = rect.width;
 				}
-				topLeftRect.width = Mathf.Max(maxWidthHeightInk);
+				topLeftRect.width = Mathf.Max(crossSizes);
 			}
 			return topLeftRect;
 		}

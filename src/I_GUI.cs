@@ -90,8 +90,8 @@ public class I_GUI : MonoBehaviour {
             else
             {
                 // Example: a 1920x1080 area gives a 1080x1080 base size.
-                float numL = Mathf.Min(rectAreaPixel.width, rectAreaPixel.height);
-                return new Vector2(numL, numL);
+                float minSide = Mathf.Min(rectAreaPixel.width, rectAreaPixel.height);
+                return new Vector2(minSide, minSide);
             }
         }
 	}
@@ -158,7 +158,7 @@ public class I_GUI : MonoBehaviour {
 		cam = Camera.main;
 	}
 	[ContextMenu("dd")]
-	protected void Awake1111()
+	protected void SetMainCamera()
 	{
 	    cam = Camera.main;
 	}
@@ -328,14 +328,14 @@ public class I_GUI : MonoBehaviour {
 			// 3D-anchored elements are forced to depth 100.
 			depth = 100;
 
-			Vector3 v = cam.WorldToScreenPoint ( transform.position );
-			Vector2 vector = new Vector2(0, 0);
+			Vector3 screenPoint = cam.WorldToScreenPoint ( transform.position );
+			Vector2 topLeft = new Vector2(0, 0);
 			
-			vector.x  = v.x - resultSizePixel.x / 2;
+			topLeft.x  = screenPoint.x - resultSizePixel.x / 2;
 			// Screen y grows upward while GUI y grows downward, so the value is flipped against
 			// the screen height.
-			vector.y = DigMetods.Upend(v.y, Screen.height) - resultSizePixel.y / 2;
-            resultRectPixel = new Rect(vector.x, vector.y , resultSizePixel.x, resultSizePixel.y);
+			topLeft.y = DigMetods.Upend(screenPoint.y, Screen.height) - resultSizePixel.y / 2;
+            resultRectPixel = new Rect(topLeft.x, topLeft.y , resultSizePixel.x, resultSizePixel.y);
 		}else{
             // rect.x and rect.y are percentages of baseSize: x=10 on a 1080 base gives 108 pixels.
             testresult_pos = new Vector2(rect.x / 100f * baseSize.x, rect.y / 100f * baseSize.y);

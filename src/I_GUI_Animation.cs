@@ -40,7 +40,7 @@ public class I_GUI_Animation : MonoBehaviour
 	/// gives 120x60.
 	/// </summary>
 	public float startScale = 60f, endScale = 100f;
-	private Vector2 startSize;
+	private Vector2 normalSize;
 	private Vector2 EndSize;
 	private Vector2 StartSize;
 	private float StartAngle;
@@ -70,12 +70,12 @@ public class I_GUI_Animation : MonoBehaviour
 	// Use this for initialization
 	void Awake ()
 	{
-		// Without an I_GUI element, Awake stops here, so startSize and the computed positions keep
+		// Without an I_GUI element, Awake stops here, so normalSize and the computed positions keep
 		// their defaults.
 		if(gui_element == null) gui_element = GetComponent<I_GUI>();
 		if(gui_element == null) return;
 		//---------------------
-		startSize = new Vector2(gui_element.rect.width, gui_element.rect.height);		
+		normalSize = new Vector2(gui_element.rect.width, gui_element.rect.height);		
 		// This runs once in Awake, so the off-screen positions come from the element's layout at
 		// that moment. Later layout changes do not move them.
 		CalculateCurrentStart_EndParametrs();
@@ -161,10 +161,10 @@ public class I_GUI_Animation : MonoBehaviour
 	}
 	private void SetStartValuesAnimationScale(float newStartScale, float newEndScale)
 	{
-		// Sizes come from startSize captured in Awake, not from the current rect, so repeated
+		// Sizes come from normalSize captured in Awake, not from the current rect, so repeated
 		// plays do not compound the scaling.
-		EndSize = new Vector2(startSize.x * (newEndScale / 100f), startSize.y * (newEndScale / 100f));
-		StartSize = new Vector2(startSize.x * (newStartScale / 100f), startSize.y * (newStartScale / 100f));
+		EndSize = new Vector2(normalSize.x * (newEndScale / 100f), normalSize.y * (newEndScale / 100f));
+		StartSize = new Vector2(normalSize.x * (newStartScale / 100f), normalSize.y * (newStartScale / 100f));
 		gui_element.SetSize(StartSize.x, StartSize.y);
 	}
 	private void SetStartValuesAnimationRotate(float newStartAngle, float newEndAngle)

@@ -10,7 +10,7 @@ public class I_GUI_GUITexture : MonoBehaviour
 	void Start () 
 	{
 		textureComponent = GetComponent<GUITexture>();
-		StartCoroutine(ProgrammSpawn());
+		StartCoroutine(ProgrammPlayFrames());
 		
 		
 		
@@ -25,7 +25,7 @@ public class I_GUI_GUITexture : MonoBehaviour
 		textureComponent.pixelInset.width,
 		textureComponent.pixelInset.height);
 	}
-	IEnumerator ProgrammSpawn()
+	IEnumerator ProgrammPlayFrames()
 	{
 		while(true)
 		{

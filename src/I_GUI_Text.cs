@@ -46,11 +46,11 @@ public class I_GUI_Text : I_GUI
 			
 			if(parent != null)
 			{
-				I_GUI[] temp = GetParents();
+				I_GUI[] parents = GetParents();
 				
-				for(int i = 0; temp.Length > i; i ++)
+				for(int i = 0; parents.Length > i; i ++)
 				{
-					temp[i].E_ChangeSetting += AvtoFormationSizeRect;
+					parents[i].E_ChangeSetting += AvtoFormationSizeRect;
 				}
 			}
 			AvtoFormationSizeRect();
@@ -65,9 +65,9 @@ public class I_GUI_Text : I_GUI
 			E_ChangeSetting -= AvtoFormationSizeRect;
 			if(parent != null)
 			{
-				I_GUI[] temp = GetParents();
-				for(int i = 0; temp.Length > i; i ++)
-					temp[i].E_ChangeSetting -= AvtoFormationSizeRect;
+				I_GUI[] parents = GetParents();
+				for(int i = 0; parents.Length > i; i ++)
+					parents[i].E_ChangeSetting -= AvtoFormationSizeRect;
 			}
 		}
 	}
@@ -127,21 +127,21 @@ public class I_GUI_Text : I_GUI
 	/// </summary>
 	private Vector2 CalculateSizeFromString(int _fontSize,  Font _font)
 	{		
-		Vector2 resultSizePercent = new Vector2();
+		Vector2 sizePixel = new Vector2();
 		CharacterInfo charInfo = new CharacterInfo();
 		for(int i = 0; i < text.ToCharArray().Length; i ++)
 		{
 			_font.GetCharacterInfo(text.ToCharArray()[i], out charInfo, _fontSize);
-			resultSizePercent.x += charInfo.vert.width;
+			sizePixel.x += charInfo.vert.width;
 			if(text[i] == " ".ToCharArray()[0])
 			{
-				resultSizePercent.x += 20;
+				sizePixel.x += 20;
 			}
 
-			if(-charInfo.vert.height > resultSizePercent.y) resultSizePercent.y = -charInfo.vert.height;
+			if(-charInfo.vert.height > sizePixel.y) sizePixel.y = -charInfo.vert.height;
 		}
 		
-		return new Vector2(DigMetods.NumberToPercent(resultSizePercent.x, baseSize.x), DigMetods.NumberToPercent(resultSizePercent.y, baseSize.y));
+		return new Vector2(DigMetods.NumberToPercent(sizePixel.x, baseSize.x), DigMetods.NumberToPercent(sizePixel.y, baseSize.y));
 	}
 	protected override void ReCalculate ()
 	{

@@ -17,7 +17,7 @@ public class I_GUI_Texture : I_GUI
 	
 	bool isCompleteAnimation = false;
 	public bool isUvTile;
-	public Rect rectUV1 = new Rect();
+	public Rect lastRectUV = new Rect();
 
 	public float framesPerSecond = 25;
 	public int uvTileX = 1;
@@ -157,7 +157,7 @@ public class I_GUI_Texture : I_GUI
 	}
 	public override void VirtualDraw ()
 	{
-		rectUV1 = CurrentRectUV;
+		lastRectUV = CurrentRectUV;
 		
 		BeginGroup();
 		base.VirtualDraw ();
@@ -184,7 +184,7 @@ public class I_GUI_Texture : I_GUI
 					calculateFactorAspect = new Vector2(resultSizePixel.x / resultSizePixel.y, 1);
 				}
 				
-				Rect resultRect = rectUV1 = new Rect(0, 0, calculateFactorAspect.x * sizeUvTile, calculateFactorAspect.y * sizeUvTile);
+				Rect resultRect = lastRectUV = new Rect(0, 0, calculateFactorAspect.x * sizeUvTile, calculateFactorAspect.y * sizeUvTile);
 				
 				GUI.DrawTextureWithTexCoords(resultRectPixel, texture, resultRect);
 			}
