@@ -180,7 +180,7 @@ public class AudioData : MonoBehaviour {
 
 		GameObject tempAudio = new GameObject("AudioSorce");
 		tempAudio.transform.position = position;
-		AudioSource audioSource = tempAudio.AddComponent<AudioSource>() as AudioSource;
+		AudioSource audioSource = tempAudio.AddComponent<AudioSource>();
 		tempAudio.AddComponent<LoadVolume>();
 		TimeDestructor timeDestructor = tempAudio.AddComponent<TimeDestructor>();
 		timeDestructor.timeDeley = clip.length;

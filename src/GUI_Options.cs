@@ -97,7 +97,7 @@ public class GUI_Options : MonoBehaviour {
       }
 
       lastValueSoundVolume = sliderSound.value;
-      AudioData.volumeSound = (float)sliderSound.value;
+      AudioData.volumeSound = sliderSound.value;
       ApplyAudioOptions();
 
       //play audio test sound
@@ -128,7 +128,7 @@ public class GUI_Options : MonoBehaviour {
       }
       
       lastValueMusicVolume = sliderMusic.value;
-      AudioData.volumeMusic = (float)sliderMusic.value;
+      AudioData.volumeMusic = sliderMusic.value;
       ApplyAudioOptions();
     }
   }

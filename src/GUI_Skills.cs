@@ -195,7 +195,7 @@ public class GUI_Skills : MonoBehaviour {
       CameraControler.i.enabled = true;
         Destroy(temporarySkill);    //остановить 
         GameObject go = Instantiate(skill.prefab, position, Quaternion.identity) as GameObject; //создать скилл заскринскиллом
-        go.name = "skill " + ((skill.prefab as GameObject).name);
+        go.name = "skill " + skill.prefab.name;
         PropertySkill[] propertiesSkill = go.GetComponentsInChildren<PropertySkill>();
         foreach (PropertySkill property in propertiesSkill)
         {
@@ -215,7 +215,7 @@ public class GUI_Skills : MonoBehaviour {
         CameraControler.i.enabled = true;
     Destroy(temporarySkill);
     GameObject newSkill = Instantiate(skills[indexSkill].prefab, pivotSpell.position, Quaternion.identity) as GameObject;
-    newSkill.name = "skill " + ((skills[indexSkill].prefab) as GameObject).name;
+    newSkill.name = "skill " + skills[indexSkill].prefab.name;
     
     skills[indexSkill].isReady = false;
 
@@ -227,7 +227,7 @@ public class GUI_Skills : MonoBehaviour {
   public void BuySkill(int indexSkill){
     Money.i._availableResource -= skills[indexSkill].cost;
     GameObject newSkill = Instantiate(skills[indexSkill].prefab, pivotSpell.position, Quaternion.identity) as GameObject;
-    newSkill.name = "skill " + ((skills[indexSkill].prefab) as GameObject).name;
+    newSkill.name = "skill " + skills[indexSkill].prefab.name;
   }
 
     private IEnumerator DelayApllyReadyToUseSkill(SkillForGUI skill)

@@ -114,7 +114,7 @@ public class GameOptions : MonoBehaviour {
       }
 
       lastValueSoundVolume = sliderSound.value;
-      AudioData.volumeSound = (float)sliderSound.value;
+      AudioData.volumeSound = sliderSound.value;
       ApplyAudioOptions();
 
       //play audio test sound
@@ -145,7 +145,7 @@ public class GameOptions : MonoBehaviour {
       }
       
       lastValueMusicVolume = sliderMusic.value;
-      AudioData.volumeMusic = (float)sliderMusic.value;
+      AudioData.volumeMusic = sliderMusic.value;
       ApplyAudioOptions();
     }
   }
