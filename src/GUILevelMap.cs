@@ -68,10 +68,10 @@ public class GUILevelMap :MonoBehaviour {
 
         }
 
-        void OnButtonLevelClicked( int arg ) {
+        void OnButtonLevelClicked( int indexElement ) {
                 // The flag makes the very first click a selection, even on the element already
                 // active.
-                if( previewToolBarState != arg || isNotSelectAnyLevel ) {
+                if( previewToolBarState != indexElement || isNotSelectAnyLevel ) {
                         isNotSelectAnyLevel = false;
                         elements[previewToolBarState].textButton.text = lastName;
                         lastName = elements[toolBar.nowActiveElement].textButton.text;
@@ -110,11 +110,11 @@ public class GUILevelMap :MonoBehaviour {
         }
 
         void ChangedLockedLevel( int idLevel ) {
-                I_GUI_Button lockI_GUI_Button = elements[idLevel].buttonToggle;
+                I_GUI_Button buttonLevel = elements[idLevel].buttonToggle;
                 bool isLock = OpenLockManeger.i.levels[idLevel].isLockLevel;
 
                 elements[idLevel].textButton.currentEnable = isLock;
-                lockI_GUI_Button.onGUI = isLock;
+                buttonLevel.onGUI = isLock;
                 // Captions of 11 and 12 stay hidden after any lock change.
                 if( idLevel == 11 || idLevel == 12 ) {
                         elements[idLevel].textButton.enabled = false;
@@ -124,7 +124,7 @@ public class GUILevelMap :MonoBehaviour {
         void SelectLastLockedLevel() {
                 // The newest level with isLockLevel set gets the new style, the one before it the
                 // common style. Example: a count of 4 styles elements 3 and 2.
-                int unlockNumderLevel = OpenLockManeger.i.levels.Where( a => a.isLockLevel ).Count();
+                int unlockNumderLevel = OpenLockManeger.i.levels.Where( level => level.isLockLevel ).Count();
                 SetStyle( unlockNumderLevel - 1, true );
                 SetStyle( unlockNumderLevel - 2 );
         }
@@ -139,11 +139,11 @@ public class GUILevelMap :MonoBehaviour {
                 StartCoroutine( PlayAnimateShow() );
         }
 
-        void SetStyle( int toggleId, bool newId = false ) {
+        void SetStyle( int toggleId, bool isNewStyle = false ) {
                 // Lets counts of 0 or 1 pass without indexing below zero.
                 if( toggleId < 0 )
                         return;
-                if( newId ) {
+                if( isNewStyle ) {
                         // Even indices take the left texture, odd indices the right.
                         elements[toggleId].toogle.my_Style.normalTexture = toggleId % 2 == 0 ? newStyleLeft : newStyleRight;
                 } else {

@@ -92,36 +92,36 @@ public class GUI_Skills : MonoBehaviour {
       if(skill.isReady)
       {
         
-        bool isHit = false;
-        bool isHitO = false;
+        bool isHitGround = false;
+        bool isHitMonster = false;
 
         // Single-target spells ray against maskMonster and area spells against maskGround. The
         // "all" type casts no ray.
         if(skill.typeScaleUsing == TypeScaleUsingSkill.one)
-          isHitO = Physics.Raycast(camToMouse, out raycastHit, Mathf.Infinity, maskMonster);
+          isHitMonster = Physics.Raycast(camToMouse, out raycastHit, Mathf.Infinity, maskMonster);
         else if (skill.typeScaleUsing == TypeScaleUsingSkill.area)
-          isHit = Physics.Raycast(camToMouse, out raycastHit, Mathf.Infinity, maskGround);
+          isHitGround = Physics.Raycast(camToMouse, out raycastHit, Mathf.Infinity, maskGround);
         
         switch(skill.typeScaleUsing){
             //use on one target
           case TypeScaleUsingSkill.one:
-            if(temporarySkill == null && isHitO){
+            if(temporarySkill == null && isHitMonster){
               temporarySkill = Instantiate(skill.temporaryPrefab) as GameObject;
               temporarySkill.name = "temporarySkill " + skill.prefab.name;
-            }else if(temporarySkill != null && !isHitO)Destroy(temporarySkill.gameObject);
+            }else if(temporarySkill != null && !isHitMonster)Destroy(temporarySkill.gameObject);
             
-            if(temporarySkill!=null && isHitO)
+            if(temporarySkill!=null && isHitMonster)
             temporarySkill.transform.position = raycastHit.collider.transform.root.position;
             
             // A single-target spell casts only on mouse release. The area case below also accepts
             // a touch that ends.
-            if(temporarySkill!=null && isHitO && Input.GetKeyUp("mouse 0")){
+            if(temporarySkill!=null && isHitMonster && Input.GetKeyUp("mouse 0")){
               CreateSkill(skill, raycastHit.point, raycastHit.collider.gameObject);
             }
             break;
             //use on area
           case TypeScaleUsingSkill.area:
-            if(temporarySkill == null && isHit){
+            if(temporarySkill == null && isHitGround){
               temporarySkill = Instantiate(skill.temporaryPrefab) as GameObject;
               temporarySkill.name = "temporarySkill " + skill.prefab.name;
               
@@ -129,7 +129,7 @@ public class GUI_Skills : MonoBehaviour {
                 temporarySkill.GetComponentInChildren<RadiusDoTower>().radius = skill.distanceImpacts;
               }
 
-            }else if(temporarySkill != null && !isHit) Destroy(temporarySkill.gameObject);
+            }else if(temporarySkill != null && !isHitGround) Destroy(temporarySkill.gameObject);
 
             // Casts the same ground ray again and overwrites raycastHit.
             if (Physics.Raycast(camToMouse, out raycastHit, Mathf.Infinity, maskGround))
