@@ -153,7 +153,7 @@ public class GUI_Options : MonoBehaviour {
     MainMenu.i.enabled = true;
   }
   
-  IEnumerator PlayAnimateHide2(){
+  IEnumerator ShowAboutGroup(){
     I_GUI_Animation.PlayAnimateInChildren(gameObject, false);
     yield return StartCoroutine(I_GUI_Animation.WaintEndGroupAnimation(gameObject));
     I_GUI.SetEnableInChildren(gameObject, false);    

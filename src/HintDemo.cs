@@ -26,7 +26,7 @@ public class HintDemo : MonoBehaviour {
 
 	private static HintDemo i;
 
-	private GameObject obj;
+	private GameObject demoObject;
 
 	public Texture		outputImage;
 
@@ -143,8 +143,8 @@ public class HintDemo : MonoBehaviour {
 		i.cam.GetComponent<AudioListener>().enabled = true;
 		i.cam.enabled = true;
 		// The previous instance is destroyed first so only one preview object exists at a time.
-		if(i.obj != null)
-			Destroy(i.obj);
+		if(i.demoObject != null)
+			Destroy(i.demoObject);
 		indexActiveArray = type;
 		indexActiveObject = value;
 		
@@ -174,10 +174,10 @@ public class HintDemo : MonoBehaviour {
 	static void CreateObj ()
 	{
 		
-		i.obj = (GameObject)Instantiate(i.demos[indexActiveArray][indexActiveObject],i.pointInstantiate.position,i.pointInstantiate.rotation);
+		i.demoObject = (GameObject)Instantiate(i.demos[indexActiveArray][indexActiveObject],i.pointInstantiate.position,i.pointInstantiate.rotation);
 		// Parented to the hierarchy root, not this object, so Hide does not deactivate it.
-		i.obj.transform.parent = i.gameObject.transform.root;
-		i.obj.transform.localScale = Vector3.one;
+		i.demoObject.transform.parent = i.gameObject.transform.root;
+		i.demoObject.transform.localScale = Vector3.one;
 	}
 	
 

@@ -19,7 +19,7 @@ public class ListenerRestoreNotification : MonoBehaviour
     }
 
     [ContextMenu("i_OnPurchasedItem")]
-    void T()
+    void TestPurchasedItem()
     {
         i_OnPurchasedItem(string.Empty);
     }

@@ -14,7 +14,7 @@ public class MusicPlayer : MonoBehaviour
 
     void Awake()
     {
-        if(gameContainsPrefab == true)
+        if(gameContainsPrefab)
         {
             Destroy(this.gameObject);
         }

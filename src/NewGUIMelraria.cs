@@ -188,13 +188,13 @@ public class NewGUIMelraria : MonoBehaviour
 		
 		// The current level indexes arrayPhoto and both translated string arrays. Each of them
 		// needs an entry for every level.
-		int i = OpenLockManeger.i.currentLevel;
+		int currentLevel = OpenLockManeger.i.currentLevel;
 		
-		textFieldMessage.text = StringsForTranslate.i.messageWindowMelraria[i];
+		textFieldMessage.text = StringsForTranslate.i.messageWindowMelraria[currentLevel];
 		
-		ShowNewWindow(StringsForTranslate.i.titleWindowMelraria[i], 
-						StringsForTranslate.i.messageWindowMelraria[i], 
-						arrayPhoto[i]);
+		ShowNewWindow(StringsForTranslate.i.titleWindowMelraria[currentLevel], 
+						StringsForTranslate.i.messageWindowMelraria[currentLevel], 
+						arrayPhoto[currentLevel]);
 	}
 	
 	IEnumerator ProgrammAvtoInitFB()
