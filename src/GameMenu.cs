@@ -78,7 +78,7 @@ public class GameMenu : MonoBehaviour {
     AvtomaticSpawnSystem.i.StartWaveProgramm();
   }
 
-  void CloseOthersGUI(){
+  void PauseMusic(){
     foreach(LoadVolume ac in FindObjectsOfType(typeof(LoadVolume))){
       if(ac.typeAudio == TypeAudio.music)
         ac.gameObject.GetComponent<AudioSource>().Pause();
