@@ -18,7 +18,7 @@ public class LevelTests
     static BuildingArea Pad(string name) { return GameObject.Find(name).GetComponent<BuildingArea>(); }
 
     [Fact]
-    public void Job7_ClickAPadPickATowerTwiceToBuildIt_ALockedOneOffersTheShop()
+    public void ClickAPadPickATowerTwiceToBuildIt_ALockedOneOffersTheShop()
     {
         ToLevel1();
         int energy = Money.i._availableResource;
@@ -54,7 +54,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job8_UpgradeChargesTheDifference_SellRefundsAThirdOfTheStandingTier()
+    public void UpgradeChargesTheDifference_SellRefundsAThirdOfTheStandingTier()
     {
         ToLevel1();
         OpenLockManeger.UnlockTower(1);
@@ -97,7 +97,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job9_StartSpawnsMonstersThatWalkTheRouteAndHurtTheBaseUntilDefeat()
+    public void StartSpawnsMonstersThatWalkTheRouteAndHurtTheBaseUntilDefeat()
     {
         ToLevel1();
         Step("ButtonStartWave", 4);
@@ -118,7 +118,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job10_TowersShootAndFreezeMonstersInRangeAndKillThem()
+    public void TowersShootAndFreezeMonstersInRangeAndKillThem()
     {
         ToLevel1();
         OpenLockManeger.UnlockTower(4);
@@ -155,7 +155,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job12_EnergyGrowsWithTimeOnceTheBattleRuns()
+    public void EnergyGrowsWithTimeOnceTheBattleRuns()
     {
         ToLevel1();
         int energy = Money.i._availableResource;
@@ -169,7 +169,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job13_ASpellButtonArmsTheSpell_TheNextReleaseCastsItOnTheMonsterUnderThePointer()
+    public void ASpellButtonArmsTheSpell_TheNextReleaseCastsItOnTheMonsterUnderThePointer()
     {
         ToLevel1();
         OpenLockManeger.UnlockSpell(0);
@@ -199,7 +199,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Job19_KeysMoveTheCameraAndTheWheelZoomsWithinLimits_ThePlayAreaHoldsIt()
+    public void KeysMoveTheCameraAndTheWheelZoomsWithinLimits_ThePlayAreaHoldsIt()
     {
         ToLevel1();
         Transform rig = CameraControler.i.transform;
