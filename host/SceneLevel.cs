@@ -164,9 +164,9 @@ public static partial class Scenes
         pad.AddComponent<BoxCollider>().size = new Vector3(3f, 0.5f, 3f);
         BuildingArea area = pad.AddComponent<BuildingArea>();
         area.pointBuildTower = pad.transform;
-        area.texture_1 = Tex("PadMenuBuild");
-        area.texture_2 = Tex("PadMenuUpgrade");
-        area.texture_3 = Tex("PadMenuFull");
+        area.textureBuild = Tex("PadMenuBuild");
+        area.textureUpgrade = Tex("PadMenuUpgrade");
+        area.textureFull = Tex("PadMenuFull");
         area.radiusComponent = Go("PadRange", pad.transform).AddComponent<Projector>();
         area.radiusComponent.transform.localPosition = new Vector3(0f, 10f, 0f);
         area.radiusComponent.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
@@ -176,7 +176,7 @@ public static partial class Scenes
         area.contexMenu = Gui<I_GUI_Texture>("PadMenu", pad.transform, null, new Rect(0f, 0f, 36f, 36f));
         area.contexMenu.transform.localPosition = new Vector3(0f, 2f, 0f);
         area.contexMenu.isRect_in3D = true;
-        area.contexMenu.texture = area.texture_1;
+        area.contexMenu.texture = area.textureBuild;
         LevelMenuAnimation(area.contexMenu).useAnimationScale = true;
 
         string[] names = { "Archer", "Lightning", "Frost" };

@@ -57,9 +57,9 @@ public class BuildingArea : MonoBehaviour {
 
     public Transform pointBuildTower;
     public bool isOpenMenu;
-    public Texture2D texture_1;
-    public Texture2D texture_2;
-    public Texture2D texture_3;
+    public Texture2D textureBuild;
+    public Texture2D textureUpgrade;
+    public Texture2D textureFull;
     /// <summary>
     /// One texture each for an empty spot, an upgradable tower and a fully upgraded tower.
     /// </summary>
@@ -68,10 +68,10 @@ public class BuildingArea : MonoBehaviour {
         get
         {
             if(nowTowerStay == null)
-                return texture_1;
+                return textureBuild;
             if(!isFullUGrade)
-                return texture_2;
-            return texture_3;
+                return textureUpgrade;
+            return textureFull;
         }
     }
 
