@@ -174,8 +174,8 @@ public class AvtomaticSpawnSystem : MonoBehaviour {
                 for (int indexMonster = 0; indexMonster < countMonsters; indexMonster++) {
                     // The integer Range excludes its upper bound, so each allowed id is equally
                     // likely and repeats are possible.
-                    int _id = UnityEngine.Random.Range(0, allowedIDs.Count);
-                    monstersID[indexMonster] = allowedIDs[_id];
+                    int indexAllowed = UnityEngine.Random.Range(0, allowedIDs.Count);
+                    monstersID[indexMonster] = allowedIDs[indexAllowed];
                 }
             }
         }

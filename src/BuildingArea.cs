@@ -122,8 +122,8 @@ public class BuildingArea : MonoBehaviour {
     }
 
     public static void DisablePods() {
-        foreach(var a in buildingsAreas) {
-            a.ChangeStateMenu(false);
+        foreach(var area in buildingsAreas) {
+            area.ChangeStateMenu(false);
         }
     }
 

@@ -41,13 +41,13 @@ public class FormationQueueSpawns : MonoBehaviour
         {
             group.spawnsInGroup.Clear();
         }
-        foreach (GroupSpawns groups in queuesGroupsSpawns)
+        foreach (GroupSpawns group in queuesGroupsSpawns)
         {
             for (int i = 0; i < SpawnsInScene.Count; i++)
             {
-                if (groups.SpawnsOnOrOff[i] == true)
+                if (group.SpawnsOnOrOff[i] == true)
                 {
-                    groups.spawnsInGroup.Add(SpawnsInScene[i]);
+                    group.spawnsInGroup.Add(SpawnsInScene[i]);
                 }
             }
         }

@@ -180,30 +180,30 @@ public class PropertySkill : MonoBehaviour
 				AI_Enemy monsterAI = curTarget.GetComponent<AI_Enemy>();
 				AI_Tower towerAI = curTarget.GetComponent<AI_Tower>();
 
-				float damagePercent2;
+				float targetDamage;
 				
-				damagePercent2 = (damageModify * percentTarget);
+				targetDamage = (damageModify * percentTarget);
 
 				// In percent mode damage is a share of the target's starting HP, so the amount
 				// grows with monster health.
 				if (isDamageInPercent && damageReceiver)
-					damageReceiver.ApplyDamage(damagePercent2.PercentToNumber(damageReceiver.startHP), typeElement);
+					damageReceiver.ApplyDamage(targetDamage.PercentToNumber(damageReceiver.startHP), typeElement);
 				else
 				if (damageReceiver)
-					damageReceiver.ApplyDamage(damagePercent2, 
+					damageReceiver.ApplyDamage(targetDamage, 
 					                           typeElement);
 
-				damagePercent2 = (damageBurningModify * percentTarget);
+				targetDamage = (damageBurningModify * percentTarget);
 				bool isUseBurning = timeBurningModify > 0 && damageReceiver && DigMetods.RandomUse((int)percentUseBurning);
 		
 				if (isDamageInPercent && isUseBurning)
 				{
-					damageReceiver.ApplyBurning(timeBurningModify, damagePercent2.PercentToNumber(damageReceiver.startHP));
+					damageReceiver.ApplyBurning(timeBurningModify, targetDamage.PercentToNumber(damageReceiver.startHP));
 				}
 				else
 				if (isUseBurning)
 				{
-						damageReceiver.ApplyBurning(timeBurningModify, damagePercent2);
+						damageReceiver.ApplyBurning(timeBurningModify, targetDamage);
 				}
 
 				if(timeLowProtectModify > 0 && damageReceiver && DigMetods.RandomUse((int)percentUseLowProtectModify))

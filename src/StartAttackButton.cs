@@ -26,8 +26,8 @@ public class StartAttackButton : MonoBehaviour
         if (buttonOnSpawnners.isClickButton())
         {
             // Only spawners present at click time are started.
-            SpawnSystem[] array = FindObjectsOfType<SpawnSystem>();
-            foreach (var item in array)
+            SpawnSystem[] spawners = FindObjectsOfType<SpawnSystem>();
+            foreach (var item in spawners)
                 item.BeginSpawnMonster();
             StartCoroutine(CorontineChangeButtons());
         }

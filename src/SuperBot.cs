@@ -21,8 +21,8 @@ public class SuperBot : MonoBehaviour
     {
         for (int i = 0; i < allPod.Length; i++)
         {
-            GameObject obj = Instantiate(oculusPrefab, allPod[i].pointBuildTower.position, allPod[i].pointBuildTower.rotation) as GameObject;
-            AI_Tower towerScript = obj.GetComponentInChildren<AI_Tower>();
+            GameObject newTower = Instantiate(oculusPrefab, allPod[i].pointBuildTower.position, allPod[i].pointBuildTower.rotation) as GameObject;
+            AI_Tower towerScript = newTower.GetComponentInChildren<AI_Tower>();
             // Each spawned tower attacks ten times faster.
             towerScript.speedAttack *= 10;
             for (int j = 0; j < towerScript.componentsImpacts.Count; j++)

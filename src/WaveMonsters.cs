@@ -36,16 +36,16 @@ public class WaveMonsters {
 
         while(pack < countPowerAttack)
         {
-            int num= Random.Range(0, StaticBaseInformation.i.monsters.Count);
+            int idMonster= Random.Range(0, StaticBaseInformation.i.monsters.Count);
             // Indices past availableMonsters (9 entries) are skipped, so extra monsters in the
             // base list never appear in a wave.
-            if(num < availableMonsters.Length && availableMonsters[num])
+            if(idMonster < availableMonsters.Length && availableMonsters[idMonster])
             {
-                resultWave.Add(num);
+                resultWave.Add(idMonster);
 
                 // The last pick can overshoot: with target 500 and powers 120, the wave stops at
                 // 600.
-                pack += StaticBaseInformation.i.monsters[num].power;
+                pack += StaticBaseInformation.i.monsters[idMonster].power;
             }
 
             
@@ -60,9 +60,9 @@ public class WaveMonsters {
     /// </summary>
     bool TestVoidAvailableMonster ()
     {
-        for(int num = 0; num < availableMonsters.Length && num < StaticBaseInformation.i.monsters.Count; num++)
+        for(int idMonster = 0; idMonster < availableMonsters.Length && idMonster < StaticBaseInformation.i.monsters.Count; idMonster++)
         {
-            if(availableMonsters[num] && StaticBaseInformation.i.monsters[num].power > 0)
+            if(availableMonsters[idMonster] && StaticBaseInformation.i.monsters[idMonster].power > 0)
                 return true;
         }
 
