@@ -115,7 +115,7 @@ public class AvtomaticSpawnSystem : MonoBehaviour {
         /// Spreads the monsters evenly over the wave. For example, 30 s / 66 monsters is about 0.45
         /// s between spawns.
         /// </summary>
-        public float timeDelaySpawn { get { return (float)timeWave / (float)countMonsters; } }
+        public float timeDelaySpawn { get { return timeWave / (float)countMonsters; } }
 
         public IEnumerator StartWaveProgramm() {
             for (int indexMonster = 0; indexMonster < monstersID.Length; indexMonster++) {
@@ -196,7 +196,7 @@ public class AvtomaticSpawnSystem : MonoBehaviour {
     /// <summary>
     /// Stays 0 until StartWaveProgramm is called. For example, 70 s into a 140 s total gives 0.5.
     /// </summary>
-    public static float coeffProgress { get { float nowTime = PauseManager.time - i.timeStartSpawn; if (i.isSpawning) { return  nowTime / (float)i.timeAllWaves; } else { return 0; } } }
+    public static float coeffProgress { get { float nowTime = PauseManager.time - i.timeStartSpawn; if (i.isSpawning) { return  nowTime / i.timeAllWaves; } else { return 0; } } }
 
     public Transform[] points;
     public float timeBeetwenWave = 5;

@@ -45,7 +45,7 @@ public class FormationQueueSpawns : MonoBehaviour
         {
             for (int i = 0; i < SpawnsInScene.Count; i++)
             {
-                if (group.SpawnsOnOrOff[i] == true)
+                if (group.SpawnsOnOrOff[i])
                 {
                     group.spawnsInGroup.Add(SpawnsInScene[i]);
                 }
@@ -81,7 +81,7 @@ public class FormationQueueSpawns : MonoBehaviour
                 int countUsing = 0;
                 foreach (var item in queuesGroupsSpawns)
                 {
-                    if (item.SpawnsOnOrOff[i] == true)
+                    if (item.SpawnsOnOrOff[i])
                     {
                         countUsing++;
                     }
@@ -109,7 +109,7 @@ public class FormationQueueSpawns : MonoBehaviour
         {
             return;
         }
-        if (queuesGroupsSpawns[numberNowGroupSpawns].IsSpawnsFinished() == true)
+        if (queuesGroupsSpawns[numberNowGroupSpawns].IsSpawnsFinished())
         {
             NextGroupSpawns();
         }
