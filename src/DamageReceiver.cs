@@ -114,7 +114,7 @@ public class DamageReceiver : MonoBehaviour
 		else
 			damageInMoment = damage;
 
-		// Defence scales what gets through; assuming Upend(x, 100) gives 100 - x, defence 50 lets
+		// Defence scales what gets through; Upend(x, 100) gives 100 - x, so defence 50 lets
 		// half through, so 40 fire damage on a fire-vulnerable monster becomes 80, then 40.
 		damageInMoment *= DigMetods.Upend(precentDefence, 100) / 100f;
 
