@@ -438,12 +438,12 @@ public class AvtomaticTranslate : MonoBehaviour
         {
             if (component.component == null)
                 continue;
-            Information o = GetInfo(component, nowLanguage);
-            if (o.size != component.component.sizeFront)
+            Information info = GetInfo(component, nowLanguage);
+            if (info.size != component.component.sizeFront)
             {
-                Debug.Log("размер изменен с " + o.size + " на " + component.component.sizeFront + " в " + component.component.name);
+                Debug.Log("размер изменен с " + info.size + " на " + component.component.sizeFront + " в " + component.component.name);
             }
-            o.size = component.component.sizeFront;
+            info.size = component.component.sizeFront;
         }
         SavePrefabs();
     }
@@ -544,7 +544,7 @@ public class AvtomaticTranslate : MonoBehaviour
         if (Application.isPlaying) return;//если записываем данные, не трогаем префабы
 
         if (!isApplyTextsToGame)
-            return; ;
+            return;
 
         if (previewLanguage != nowLanguage)
         {
@@ -561,11 +561,11 @@ public class AvtomaticTranslate : MonoBehaviour
         fixSizeCount = 0;
         foreach (GUIComponent component in GUIDictionary)
         {
-            Information o = GetInfo(component, nowLanguage);
+            Information info = GetInfo(component, nowLanguage);
             // A destroyed label compares equal to null in Unity and is skipped here.
             // FindDeleteComp counts those labels instead.
-            if (component.component != null && o != null &&
-                o.size != component.component.sizeFront)
+            if (component.component != null && info != null &&
+                info.size != component.component.sizeFront)
             {
                 fixSizeCount++;
             }
@@ -601,19 +601,17 @@ public class AvtomaticTranslate : MonoBehaviour
         UnusedKeys = UnusedKeys.OrderByDescending(x => x).ToList();
         foreach (int key in UnusedKeys)
         {
-            Information id;
-            foreach (Information element in languages[0].Texts[key].Informations)
+            foreach (Information info in languages[0].Texts[key].Informations)
             {
-                id = element;
                 // Labels linked to a removed entry go to the ignore list, so they do not come back
                 // as new words.
-                ignoreList.AddRange(GUIDictionary.Where(x => x.id == id.id).Select(y => y.component).ToList());
-                GUIDictionary.RemoveAll(x => x.id == id.id);
+                ignoreList.AddRange(GUIDictionary.Where(x => x.id == info.id).Select(y => y.component).ToList());
+                GUIDictionary.RemoveAll(x => x.id == info.id);
             }
 
-            foreach (ElementTranslate le in languages)
+            foreach (ElementTranslate language in languages)
             {
-                le.Texts.RemoveAt(key);
+                language.Texts.RemoveAt(key);
             }
         }
 
@@ -753,11 +751,9 @@ public class AvtomaticTranslate : MonoBehaviour
     {
         List<I_GUI_Text> allComponents = new List<I_GUI_Text>(GetAllComponents());
         List<I_GUI_Text> unused = new List<I_GUI_Text>();
-        I_GUI_Text component;
 
-        foreach (I_GUI_Text allComponent in allComponents)
+        foreach (I_GUI_Text component in allComponents)
         {
-            component = allComponent;
             if (GUIDictionary.Where(x => x.component == component).FirstOrDefault() == null && !ignoreList.Contains(component))
                 unused.Add(component);
         }
