@@ -127,8 +127,7 @@ public class CameraControler : MonoBehaviour {
 	{
 		get
 		{
-			float temp = 0.3f;
-			return temp + DigMetods.CalculateCoefficient(nowHeightCam, minHeightCam, maxHeightCam);
+			return 0.3f + DigMetods.CalculateCoefficient(nowHeightCam, minHeightCam, maxHeightCam);
 		}
 	}
 
@@ -170,14 +169,14 @@ public class CameraControler : MonoBehaviour {
 
 			// Movement is inverted in the Translate below, so a positive y drag moves backward and
 			// is blocked by a hit behind the camera within 5 units.
-			if(delta.y > 0 && Physics.Raycast(bkr, 5, maskBlockForCamera.value))
+			if(delta.y > 0 && Physics.Raycast(bkr, minDistanceToBlockCam, maskBlockForCamera.value))
 				delta.y = 0;
-			else if(delta.y < 0 && Physics.Raycast(fwr, 5, maskBlockForCamera.value))
+			else if(delta.y < 0 && Physics.Raycast(fwr, minDistanceToBlockCam, maskBlockForCamera.value))
 				delta.y = 0;
 
-			if(delta.x > 0 && Physics.Raycast(ltr, 5, maskBlockForCamera.value))
+			if(delta.x > 0 && Physics.Raycast(ltr, minDistanceToBlockCam, maskBlockForCamera.value))
 				delta.x = 0;
-			else if(delta.x < 0 && Physics.Raycast(rtr, 5, maskBlockForCamera.value))
+			else if(delta.x < 0 && Physics.Raycast(rtr, minDistanceToBlockCam, maskBlockForCamera.value))
 				delta.x = 0;
 
 			transform.Translate(-delta.x * Time.deltaTime  * moveSpeed, 0, -delta.y * Time.deltaTime * moveSpeed);
@@ -194,28 +193,28 @@ public class CameraControler : MonoBehaviour {
 		// use keyboard move
 		float speedKeyboatdMove = 10;
 
-		if(Input.GetKey(KeyCode.W) && Physics.Raycast(fwr, 5, maskBlockForCamera) == false)
+		if(Input.GetKey(KeyCode.W) && !Physics.Raycast(fwr, minDistanceToBlockCam, maskBlockForCamera))
 			transform.Translate(0, 0, speedKeyboatdMove * Time.deltaTime * scaleNow);
 
-		if(Input.GetKey(KeyCode.S) && Physics.Raycast(bkr, 5, maskBlockForCamera) == false)
+		if(Input.GetKey(KeyCode.S) && !Physics.Raycast(bkr, minDistanceToBlockCam, maskBlockForCamera))
 			transform.Translate(0,0, -speedKeyboatdMove * Time.deltaTime * scaleNow);
 		
-		if(Input.GetKey(KeyCode.A) && Physics.Raycast(ltr, 5, maskBlockForCamera) == false)
+		if(Input.GetKey(KeyCode.A) && !Physics.Raycast(ltr, minDistanceToBlockCam, maskBlockForCamera))
 			transform.Translate(-speedKeyboatdMove * Time.deltaTime * scaleNow, 0, 0);
 		
-		if(Input.GetKey(KeyCode.D) && Physics.Raycast(rtr, 5, maskBlockForCamera) == false)
+		if(Input.GetKey(KeyCode.D) && !Physics.Raycast(rtr, minDistanceToBlockCam, maskBlockForCamera))
 			transform.Translate(speedKeyboatdMove * Time.deltaTime * scaleNow, 0, 0);
 
-		if(Input.GetKey (KeyCode.UpArrow) && Physics.Raycast(fwr, 5, maskBlockForCamera) == false) 
+		if(Input.GetKey (KeyCode.UpArrow) && !Physics.Raycast(fwr, minDistanceToBlockCam, maskBlockForCamera)) 
 			transform.Translate(0, 0, speedKeyboatdMove * Time.deltaTime * scaleNow);
 		
-		if(Input.GetKey (KeyCode.DownArrow) && Physics.Raycast(bkr, 5, maskBlockForCamera) == false) 
+		if(Input.GetKey (KeyCode.DownArrow) && !Physics.Raycast(bkr, minDistanceToBlockCam, maskBlockForCamera)) 
 			transform.Translate(0,0, -speedKeyboatdMove * Time.deltaTime * scaleNow);
 		
-		if(Input.GetKey (KeyCode.LeftArrow) && Physics.Raycast(ltr, 5, maskBlockForCamera) == false) 
+		if(Input.GetKey (KeyCode.LeftArrow) && !Physics.Raycast(ltr, minDistanceToBlockCam, maskBlockForCamera)) 
 			transform.Translate(-speedKeyboatdMove * Time.deltaTime * scaleNow, 0, 0);
 		
-		if(Input.GetKey (KeyCode.RightArrow) && Physics.Raycast(rtr, 5, maskBlockForCamera) == false) 
+		if(Input.GetKey (KeyCode.RightArrow) && !Physics.Raycast(rtr, minDistanceToBlockCam, maskBlockForCamera)) 
 			transform.Translate(speedKeyboatdMove * Time.deltaTime * scaleNow, 0, 0);
 
 		// use mouse scroll
