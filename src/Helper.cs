@@ -11,7 +11,7 @@ public class Helper : MonoBehaviour
     public GameObject target;
     public I_GUI_Text[] arrayI_GUI_text;
     /// <summary>
-    /// Added to each text's depth on every run of Metod2, so running it twice adds the amount
+    /// Added to each text's depth on every run of ChangeTextsDepth, so running it twice adds the amount
     /// twice.
     /// </summary>
     public int countChangedDeapth = 10;
@@ -27,15 +27,15 @@ public class Helper : MonoBehaviour
     }
 
     [ContextMenu("Найти все тексты в обьекте")]
-    void Metod1()
+    void FindTextsInTarget()
     {
         arrayI_GUI_text = target.GetComponentsInChildren<I_GUI_Text>();
     }
 
     [ContextMenu("Изменить глубину слоя")]
-    void Metod2()
+    void ChangeTextsDepth()
     {
-        // Works on whatever Metod1 or MEtod8 last put in the array.
+        // Works on whatever FindTextsInTarget or TakeTextsFromTranslator last put in the array.
         for (int i = 0; i < arrayI_GUI_text.Length; i++)
         {
             arrayI_GUI_text[i].depth += countChangedDeapth;
@@ -44,7 +44,7 @@ public class Helper : MonoBehaviour
     }
 
     [ContextMenu("Изменить шрифт текстов")]
-    void Metod3()
+    void ChangeTextsFont()
     {
         for (int i = 0; i < arrayI_GUI_text.Length; i++)
         {
@@ -64,30 +64,30 @@ public class Helper : MonoBehaviour
 
 
     [ContextMenu("Find all buttons")]
-    void Metod5()
+    void FindAllButtons()
     {
         // FindObjectsOfType returns only active objects in the loaded scenes.
         arrayI_GUI_Button = GameObject.FindObjectsOfType<I_GUI_ButtonTouch>();
     }
 
     [ContextMenu("Change lock texture to onGUI texture")]
-    void Metod6()
+    void ChangeLockTextureToOffTexture()
     {
         for (int i = 0; i < arrayI_GUI_Button.Length; i++)
         {
-            // Every button found by Metod5 gets its off texture as its lock texture.
+            // Every button found by FindAllButtons gets its off texture as its lock texture.
             arrayI_GUI_Button[i].my_Style.lockTexture = arrayI_GUI_Button[i].my_Style.offTexture;
         }
     }
 
 
     [ContextMenu("GetParentPrefab")]
-    void MEtod7()
+    void GetParentPrefab()
     {
     }
 
     [ContextMenu("Взять все тексты из переводчика")]
-    void MEtod8()
+    void TakeTextsFromTranslator()
     {
         // Takes the texts registered with the translator instead of searching the hierarchy.
         arrayI_GUI_text = componentTranslate.texts.values.ToArray();
@@ -95,7 +95,7 @@ public class Helper : MonoBehaviour
     }
 
     [ContextMenu("copy style")]
-    void Metod9()
+    void CopyButtonStyles()
     {
         // Buttons are paired by index, so arr_button2 needs at least as many entries as
         // arr_button1.
@@ -110,7 +110,7 @@ public class Helper : MonoBehaviour
     }
 
     [ContextMenu("find button miss sound")]
-    void Metod10()
+    void FindButtonsWithoutSound()
     {
         arrayI_GUI_Button = GameObject.FindObjectsOfType<I_GUI_ButtonTouch>();
 

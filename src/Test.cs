@@ -17,7 +17,7 @@ public class Test : MonoBehaviour
         GetComponent<I_GUI_Button>().isClickButton();
     }
     [ContextMenu("rer")]
-    void rrr()
+    void ClickButton()
     {
         GetComponent<I_GUI_Button>().isClickButton();
     }
