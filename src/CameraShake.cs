@@ -40,18 +40,18 @@ public class CameraShake : MonoBehaviour
     {
         // While paused the transform is snapped back to the saved pose every frame, but now_power
         // is not reduced, so the shake resumes after the pause.
-        if (PauseManager.IsPaused == true)
+        if (PauseManager.IsPaused)
         {
             Stop();
             return;
         }
         if (now_power > 0)
         {
-            if (usePosition == true)
+            if (usePosition)
             {
                 transform.localPosition = originPosition + Random.insideUnitSphere * now_power * coeff_position_power;
             }
-            if (useRotation == true)
+            if (useRotation)
             {
                 // Each quaternion component is jittered independently and the result is not
                 // normalized.
@@ -84,7 +84,7 @@ public class CameraShake : MonoBehaviour
         // weaker.
         now_power = Mathf.Min(max_power, power);
 
-        if (useVibrate == true)
+        if (useVibrate)
         {
             Handheld.Vibrate();
         }

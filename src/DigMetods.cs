@@ -22,7 +22,7 @@ public static class DigMetods
 
     public static int ConvertBoolToInt(bool isBool)
     {
-        if(isBool == true)
+        if(isBool)
         { return 1; }
         return 0;
     }
@@ -136,7 +136,7 @@ public static class DigMetods
     // Возвращает перепендикулярный вектор по отношению к передаваемому
     public static Vector2 PerpendicularForVector(Vector2 vector, bool rotateRight = true)
     {
-        if (rotateRight == true)
+        if (rotateRight)
         {
             // (1, 0) → (0, -1) and (-1, 0) → (0, 1).
             return new Vector2(vector.y, InvertValue(vector.x));
@@ -346,7 +346,7 @@ public static class DigMetods
         while (timeProcess < timeWait)
         {
             yield return new WaitForEndOfFrame();
-            if (source.enabled == true)
+            if (source.enabled)
             {
                 timeProcess += Time.deltaTime;
             }

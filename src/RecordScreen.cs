@@ -28,7 +28,7 @@ public class RecordScreen : MonoBehaviour
             isRecording = !isRecording;
         }
 
-        if (isRecording == true)
+        if (isRecording)
         {
             RecordImages();
         }
