@@ -33,8 +33,7 @@ public class AttractionToGameZone : MonoBehaviour
 
         }
 
-        Vector3 midlePoint;
-        midlePoint = new Vector3();
+        Vector3 midlePoint = new Vector3();
         for (int i = 0; i < blocksVector.Length; i++)
         {
             //вычисляем точку

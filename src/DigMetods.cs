@@ -167,8 +167,8 @@ public static class DigMetods
         //list of components in default object
         List<PropertySkill> FundSkillProperty = new List<PropertySkill>();
         // The list includes the searched object itself, so its own PropertySkill is returned too.
-        GameObject[] tresses = GetAllObjectInChildrens(searchingObject);
-        foreach (GameObject find in tresses)
+        GameObject[] allObjects = GetAllObjectInChildrens(searchingObject);
+        foreach (GameObject find in allObjects)
         {
             // If we find the desired component, then add it in the list
             if (find.GetComponent<PropertySkill>())
@@ -262,10 +262,8 @@ public static class DigMetods
         // Only values above 1 are clamped; Color.Lerp clamps values below 0 itself. The second
         // texture must have at least as many pixels as the first.
         if (mix > 1) { mix = 1; }
-        Color[] firstColorArray = new Color[0];
-        firstColorArray = first.GetPixels();
-        Color[] secondColorArray = new Color[0];
-        secondColorArray = second.GetPixels();
+        Color[] firstColorArray = first.GetPixels();
+        Color[] secondColorArray = second.GetPixels();
         Color[] colorArray = new Color[firstColorArray.Length];
         for (int i = 0; i < colorArray.Length; i++)
         {
