@@ -18,8 +18,8 @@ public class Helper : MonoBehaviour
     public Font font;
     public I_GUI_ButtonTouch[] arrayI_GUI_Button;
     public AvtomaticTranslate componentTranslate;
-    public I_GUI_ButtonTouch[] arr_button1;
-    public I_GUI_ButtonTouch[] arr_button2;
+    public I_GUI_ButtonTouch[] targetButtons;
+    public I_GUI_ButtonTouch[] sourceButtons;
     public float timeScale = 1f;
 
     void Update()
@@ -97,14 +97,14 @@ public class Helper : MonoBehaviour
     [ContextMenu("copy style")]
     void CopyButtonStyles()
     {
-        // Buttons are paired by index, so arr_button2 needs at least as many entries as
-        // arr_button1.
-        for (int i = 0; i < arr_button1.Length; i++)
+        // Buttons are paired by index, so sourceButtons needs at least as many entries as
+        // targetButtons.
+        for (int i = 0; i < targetButtons.Length; i++)
         {
-            arr_button1[i].my_Style.activeTexture = arr_button2[i].my_Style.activeTexture;
-            arr_button1[i].my_Style.normalTexture = arr_button2[i].my_Style.normalTexture;
-            arr_button1[i].my_Style.lockTexture = arr_button2[i].my_Style.lockTexture;
-            arr_button1[i].my_Style.offTexture = arr_button2[i].my_Style.offTexture;
+            targetButtons[i].my_Style.activeTexture = sourceButtons[i].my_Style.activeTexture;
+            targetButtons[i].my_Style.normalTexture = sourceButtons[i].my_Style.normalTexture;
+            targetButtons[i].my_Style.lockTexture = sourceButtons[i].my_Style.lockTexture;
+            targetButtons[i].my_Style.offTexture = sourceButtons[i].my_Style.offTexture;
 
         }
     }
