@@ -115,7 +115,7 @@ public class AvtomaticSpawnSystem : MonoBehaviour {
         /// Spreads the monsters evenly over the wave. For example, 30 s / 66 monsters is about 0.45
         /// s between spawns.
         /// </summary>
-        public float timeDelaySpawn { get { return timeWave / (float)countMonsters; } }
+        public float timeDelaySpawn { get { return timeWave / countMonsters; } }
 
         public IEnumerator StartWaveProgramm() {
             for (int indexMonster = 0; indexMonster < monstersID.Length; indexMonster++) {
